@@ -19,6 +19,18 @@ public class BoxCon : MonoBehaviour
         public int _direcWater;
     }
 
+    // Colour indices, the same as DefaultColor.GetColor uses
+    public enum Color
+    {
+        NONE = 0,
+        BLUE = 1,
+        GREEN = 2,
+        PURPLE = 4,
+        YELLOW = 5,
+        ORANGE = -1,
+        RED = -2
+    }
+
     /// <summary>
     /// Set in Awake with no duplicate check, so the last instance to wake wins.
     /// </summary>

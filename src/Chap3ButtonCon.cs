@@ -40,6 +40,6 @@ public class Chap3ButtonCon : MonoBehaviour
     }
     public void SceneStageLoad()
     {
-        SceneManager.LoadScene("InGame");
+        SceneManager.LoadScene("Ingame");
     }
 }

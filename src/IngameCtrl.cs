@@ -54,7 +54,7 @@ public class IngameCtrl : MonoBehaviour
     //단순 백
     public void Justback()
     {
-        SceneManager.LoadScene("Stage");
+        SceneManager.LoadScene("StageSelect");
     }
     //퍼즐을 풀고왔을 때 다음 스테이지로 해제
     public void Back_With_Unlock()
@@ -74,7 +74,7 @@ public class IngameCtrl : MonoBehaviour
         }
         SingleTon.GetInstance().StageNum = stageNum;
         SingleTon.GetInstance().CurrentStage = currentStage; 
-        SceneManager.LoadScene("Stage");
+        SceneManager.LoadScene("StageSelect");
     }
     
 

@@ -26,6 +26,11 @@ public class SingleTon : MonoBehaviour
 
     //Event
     private bool gotoOtherScene;
+    private int eventNum;
+    public bool isStart;
+
+    //Player
+    public Vector3 playerPos;
 
     //Volume
     private float volume;
@@ -41,9 +46,10 @@ public class SingleTon : MonoBehaviour
     /// The Current properties return the same fields as the Num properties. Changing StageNum or
     /// ChapterNum also changes CurrentStage and CurrentChapter.
     /// </summary>
-    public int CurrentChapter { get { return LoadChapter(); } }
-    public int CurrentStage { get { return LoadStage(); } }
-    public int CurrentPuzzle { get { return LoadPuzzle(); } }
+    public int CurrentChapter { get { return LoadChapter(); } set { chapterNum = value; } }
+    public int CurrentStage { get { return LoadStage(); } set { stageNum = value; } }
+    public int CurrentPuzzle { get { return LoadPuzzle(); } set { puzzleNum = value; } }
+    public int CurrentEvent { get { return eventNum; } set { eventNum = value; } }
     public int CurrentMenu { get { return LoadMenu(); } }
 
     public int ChapterNum { get { return chapterNum; } set { chapterNum = value; } }

@@ -1,0 +1,10 @@
+// The Chapter3Puzzle scene's builder.
+using UnityEngine;
+using UnityEngine.UI;
+
+public static partial class Scenes
+{
+    static void Chapter3Puzzle()
+    {
+    }
+}

@@ -192,18 +192,22 @@ public static class Host
 
     static string Text(object v, int depth)
     {
+        if (v is string || v == null)
+        {
+            return v == null ? "null" : (string)v;
+        }
         if (v is UnityEngine.Object o)
         {
             return o ? o.name : "null";
         }
-        if (v is System.Collections.IEnumerable e && !(v is string))
+        if (v is System.Collections.IEnumerable e)
         {
             return "[" + string.Join(", ", e.Cast<object>().Select(x => Text(x, 0))) + "]";
         }
-        if (v != null && depth > 0 && v.GetType().IsDefined(typeof(SerializableAttribute), false) && !v.GetType().IsPrimitive && !v.GetType().IsEnum)
+        if (depth > 0 && v.GetType().IsDefined(typeof(SerializableAttribute), false) && !v.GetType().IsPrimitive && !v.GetType().IsEnum)
         {
             return "{" + string.Join(", ", v.GetType().GetFields().Select(f => f.Name + " = " + Text(f.GetValue(v), 0))) + "}";
         }
-        return v == null ? "null" : Convert.ToString(v, CultureInfo.InvariantCulture);
+        return Convert.ToString(v, CultureInfo.InvariantCulture);
     }
 }

@@ -439,7 +439,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsNotSerialized || f.IsInitOnly || (!engine && !f.IsPublic && !Attribute.IsDefined(f, typeof(SerializeField))))
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || (!engine && !f.IsPublic && !Attribute.IsDefined(f, typeof(SerializeField))))
                     {
                         continue;
                     }

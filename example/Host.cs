@@ -112,7 +112,8 @@ public static class Host
         foreach (Component c in go.GetComponents<Component>())
         {
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= args.Length
-                && x.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue));
+                && x.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue)
+                && x.GetParameters().Take(args.Length).All(p => p.ParameterType == typeof(GameObject) || typeof(Component).IsAssignableFrom(p.ParameterType) || typeof(IConvertible).IsAssignableFrom(p.ParameterType)));
             if (m == null)
             {
                 continue;

@@ -146,6 +146,11 @@ public static class Host
         {
             return Enum.Parse(t, s);
         }
+        if (t == typeof(Vector3))
+        {
+            float[] v = s.Split(',').Select(F).ToArray();
+            return new Vector3(v[0], v[1], v.Length > 2 ? v[2] : 0);
+        }
         return Convert.ChangeType(s, t, CultureInfo.InvariantCulture);
     }
 

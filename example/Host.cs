@@ -113,7 +113,7 @@ public static class Host
         {
             MethodInfo m = c.GetType().GetMethods().FirstOrDefault(x => x.Name == method && x.GetParameters().Length >= args.Length
                 && x.GetParameters().Skip(args.Length).All(p => p.HasDefaultValue)
-                && x.GetParameters().Take(args.Length).All(p => p.ParameterType == typeof(GameObject) || typeof(Component).IsAssignableFrom(p.ParameterType) || typeof(IConvertible).IsAssignableFrom(p.ParameterType)));
+                && x.GetParameters().Take(args.Length).All(p => p.ParameterType == typeof(GameObject) || typeof(Component).IsAssignableFrom(p.ParameterType) || p.ParameterType == typeof(Vector3) || typeof(IConvertible).IsAssignableFrom(p.ParameterType)));
             if (m == null)
             {
                 continue;

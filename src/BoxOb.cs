@@ -248,9 +248,8 @@ public class BoxOb : MonoBehaviour
     {
         int linkedArr = boxCon.box[arr].linkArr[_linkArr].linkArr;
         float angle = GetAngle(boxCon.box[linkedArr].box.transform.position, boxCon.box[arr].box.transform.position);
-        // The flag is set in this box's array using an index that belongs to the linked box's
-        // links.
-        isMoveWater[_linkArr] = true;
+        // The flag belongs to the linked box, whose link this is.
+        boxCon.box[arr].box.GetComponent<BoxOb>().isMoveWater[_linkArr] = true;
         Vector2 _distance = boxCon.box[arr].box.transform.position - boxCon.box[linkedArr].box.transform.position;
         float nDistance = Mathf.Sqrt(Mathf.Pow(_distance.x, 2) + Mathf.Pow(_distance.y, 2));
         nDistance = Mathf.Abs(nDistance);

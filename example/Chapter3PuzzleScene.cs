@@ -5,19 +5,19 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    static Sprite[] Sprites(string name, int n)
-    {
-        Sprite[] s = new Sprite[n];
-        for (int i = 0; i < n; i++)
-        {
-            s[i] = new Sprite(name + (i + 1));
-        }
-        return s;
-    }
-
     // The board stands around x = 0 and is seen by the camera at x = 50, as BoxCon and WaterCon expect.
     static void Chapter3Puzzle()
     {
+        Sprite[] Sprites(string name, int n)
+        {
+            Sprite[] s = new Sprite[n];
+            for (int i = 0; i < n; i++)
+            {
+                s[i] = new Sprite(name + (i + 1));
+            }
+            return s;
+        }
+
         MainCamera(50, 0);
         SceneMng sceneMng = SceneMng();
         UIMngC3 uiMng = Obj("UIMngC3").AddComponent<UIMngC3>();

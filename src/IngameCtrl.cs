@@ -73,7 +73,6 @@ public class IngameCtrl : MonoBehaviour
             stageNum = 4;
         }
         SingleTon.GetInstance().StageNum = stageNum;
-        SingleTon.GetInstance().CurrentStage = currentStage; 
         SceneManager.LoadScene("StageSelect");
     }
     

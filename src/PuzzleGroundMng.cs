@@ -234,6 +234,9 @@ public class PuzzleGroundMng : MonoBehaviour {
 
             if (isClear == false)
             {
+                // CurrentChapter and CurrentStage share ChapterNum's and StageNum's fields, so the
+                // cleared stage is read before the step below.
+                int chapter = SingleTon.GetInstance().CurrentChapter, stage = SingleTon.GetInstance().CurrentStage;
                 // Stage 5 is the last in a chapter. Example: chapter 1 stage 5 moves to chapter 2
                 // stage 1, and stage 3 moves to stage 4.
                 if (SingleTon.GetInstance().StageNum == 5)
@@ -251,10 +254,10 @@ public class PuzzleGroundMng : MonoBehaviour {
                 PlayerPrefs.SetInt("ChapterNum", SingleTon.GetInstance().ChapterNum);
 
                 //PlayerPrefs에 클리어한 스테이지 이름 넣기
-                switch (SingleTon.GetInstance().CurrentChapter)
+                switch (chapter)
                 {
                     case 1:
-                        switch (SingleTon.GetInstance().CurrentStage)
+                        switch (stage)
                         {
                             case 1:
                                 PlayerPrefs.SetInt("rabbit", 1);
@@ -274,7 +277,7 @@ public class PuzzleGroundMng : MonoBehaviour {
                         }
                         break;
                     case 2:
-                        switch (SingleTon.GetInstance().CurrentStage)
+                        switch (stage)
                         {
                             case 1:
                                 PlayerPrefs.SetInt("wolf", 1);
@@ -294,7 +297,7 @@ public class PuzzleGroundMng : MonoBehaviour {
                         }
                         break;
                     case 3:
-                        switch (SingleTon.GetInstance().CurrentStage)
+                        switch (stage)
                         {
                             case 1:
                                 PlayerPrefs.SetInt("sau", 1);

@@ -95,7 +95,7 @@ public class TextEffect : MonoBehaviour
     /// Starts a fresh line and cancels any pending queued line. The queue timer restarts from this
     /// line's length: 20 characters at delayTime 0.05 plus nextTextTime 1 gives allDelayTime 2.
     /// </summary>
-    public void StartPlayText(Text _editText, XmlInfo xmlInfo , bool _ing = true ,Action cal = null)
+    public void StartPlayText(Text _editText, XmlInfo xmlInfo , bool _ing = false ,Action cal = null)
     {
         if(cal == null)
         {

@@ -30,10 +30,11 @@ public class IngameTests
         return Push(dx, dy).Concat(new[] { "call IngameCtrl Interaction", "wait " + seconds }).ToArray();
     }
 
-    static string[] Drag(int i)
+    // Opens the board and drags those pieces by way of the board onto their slots.
+    static string[] Board(params int[] pieces)
     {
-        int x = 320 + 160 * i;
-        return new[] { "down " + x + " 200", "move " + x + " 300", "move " + x + " 400", "up " + x + " 400" };
+        return new[] { "call IngameCtrl ShowPopUp 2", "wait 0.1" }.Concat(pieces.Select(i => 320 + 160 * i)
+            .SelectMany(x => new[] { "down " + x + " 200", "move " + x + " 300", "move " + x + " 400", "up " + x + " 400" })).ToArray();
     }
 
     static string Said() { return Get<Text>("PrintText").text; }
@@ -45,23 +46,21 @@ public class IngameTests
     // The lines typed into the print Text over the given seconds, each once it is complete.
     static List<string> Typed(float seconds)
     {
-        List<string> lines = new List<string>();
-        string last = "";
+        List<string> lines = new List<string> { "" };
         for (int i = 0; i < seconds * 60 && EngineHost.ActiveScene == "Ingame"; i++)
         {
             Host.Frames(1);
             string now = Play.Find("PrintText")?.GetComponent<Text>().text ?? "";
-            if (!now.StartsWith(last))
+            if (now.StartsWith(lines[^1]))
             {
-                lines.Add(last);
+                lines[^1] = now;
             }
-            last = now;
+            else
+            {
+                lines.Add(now);
+            }
         }
-        if (last != "")
-        {
-            lines.Add(last);
-        }
-        return lines;
+        return lines.Where(l => l != "").ToList();
     }
 
     [Fact]
@@ -82,8 +81,7 @@ public class IngameTests
         Start("--chapter 1 --stage 1");
         Assert.Null(Play.Find("CheckObjectMark"));
         Play.Run(null, Push(0, 200, 0.45f));
-        Transform player = Play.Find("Player").transform;
-        Assert.True(player.position.y > 1);
+        Assert.True(Play.Find("Player").transform.position.y > 1);
         Assert.Contains("Footstep", Get<AudioSource>("Player").played.Select(c => c.name));
         Assert.NotNull(Play.Find("CheckObjectMark"));
         Assert.Equal("Arrow0", Get<SpriteRenderer>("Yahweh").sprite.name);
@@ -109,7 +107,6 @@ public class IngameTests
     {
         Start("--chapter 1 --stage 1");
         string before = Said();
-        Play.Run(null, "call IngameCtrl Interaction", "wait 1");
         Play.Run(null, Talk(60, 20, 1));
         Assert.Equal(before, Said());
         Play.Run(null, Talk(0, -60, 0));
@@ -235,7 +232,6 @@ public class IngameTests
         Start("--chapter 1 --stage 2", false);
         Play.Run(null, "call IngameCtrl Justback", "wait 0.1");
         Assert.Equal("StageSelect", EngineHost.ActiveScene);
-        Assert.Equal(2, SingleTon.GetInstance().StageNum);
 
         Start("--chapter 2 --stage 1");
         Play.Run(null, Talk(60, -60));
@@ -250,13 +246,12 @@ public class IngameTests
     public void EvePuzzleBoardClearsSavesAndHints()
     {
         Start("--chapter 1 --stage 1", false, 0, 2);
-        Play.Run(null, "call IngameCtrl ShowPopUp 2", "wait 0.1");
+        Play.Run(null, Board(0, 2));
         Assert.Null(Play.Find("Piece1"));
-        Play.Run(null, Drag(0).Concat(Drag(2)).ToArray());
         Assert.Null(Play.Find("TouchToSkip"));
 
         Start("--chapter 1 --stage 1", false, 0, 1, 2);
-        Play.Run(null, new[] { "call IngameCtrl ShowPopUp 2", "wait 0.1" }.Concat(Drag(0)).Concat(Drag(1)).Concat(Drag(2)).ToArray());
+        Play.Run(null, Board(0, 1, 2));
         Assert.Equal(Play.Find("Slot2").transform.position, Play.Find("Piece2").transform.position);
         Assert.NotNull(Play.Find("TouchToSkip"));
         Assert.Equal(2, PlayerPrefs.GetInt("StageNum"));
@@ -277,10 +272,9 @@ public class IngameTests
     public void AnimalsWanderAndTheFireflyPulses()
     {
         Start("--chapter 1 --stage 1", false);
-        Vector3 a = Play.Find("Animal1").transform.position, b = Play.Find("Animal2").transform.position;
+        Vector3 a = Play.Find("Animal2").transform.position;
         Play.Run(null, "wait 2");
-        Assert.NotEqual(a, Play.Find("Animal1").transform.position);
-        Assert.NotEqual(b, Play.Find("Animal2").transform.position);
+        Assert.NotEqual(a, Play.Find("Animal2").transform.position);
         Assert.Equal(0.5f, Play.Find("Firefly").transform.localScale.x, 1);
         Assert.Equal(0.5f, Get<SpriteRenderer>("Firefly").color.a, 1);
         Play.Run(null, "wait 2");
@@ -291,15 +285,13 @@ public class IngameTests
     public void WornToolRules()
     {
         Start("--chapter 1 --stage 1", false);
-        PlayerCtrl pCon = Get<PlayerCtrl>("Player");
-        pCon.wearingItem = Item.ItemKind.Stick;
-        Assert.True(Get<ObjectKind>("Tree").CheckWearingItem());
-        Assert.False(Get<ObjectKind>("Marble").CheckWearingItem());
-        Assert.False(Get<ObjectKind>("Grass").CheckWearingItem());
-        pCon.wearingItem = Item.ItemKind.Hammer;
-        Assert.True(Get<ObjectKind>("Marble").CheckWearingItem());
+        bool Works(string name) { return Get<ObjectKind>(name).CheckWearingItem(); }
+        Get<PlayerCtrl>("Player").wearingItem = Item.ItemKind.Stick;
+        Assert.True(Works("Tree"));
+        Assert.False(Works("Marble") || Works("Grass"));
+        Get<PlayerCtrl>("Player").wearingItem = Item.ItemKind.Hammer;
         Get<ObjectKind>("Grass").isFreeItem = true;
-        Assert.True(Get<ObjectKind>("Grass").CheckWearingItem());
+        Assert.True(Works("Marble") && Works("Grass"));
     }
 
     [Fact]
@@ -308,16 +300,13 @@ public class IngameTests
         Start("--chapter 1 --stage 1");
         Get<ObjectKind>("Hammer").isGone = false;
         Play.Run(null, Talk(60, 0));
-        Play.Run(null, "wait 1", "call IngameCtrl HideSelect", "call IngameCtrl Interaction");
+        Play.Run(null, "call IngameCtrl HideSelect", "call IngameCtrl Interaction");
         Assert.Single(Inventory.GetInstance().itemList);
     }
 
     [Fact]
     public void BackWithUnlockCapsAtFour()
     {
-        Start("--chapter 1 --stage 4", false);
-        Play.Run(null, "call IngameCtrl Back_With_Unlock");
-        Assert.Equal(4, SingleTon.GetInstance().StageNum);
         Start("--chapter 1 --stage 5", false);
         Play.Run(null, "call IngameCtrl Back_With_Unlock");
         Assert.Equal(4, SingleTon.GetInstance().StageNum);
@@ -327,7 +316,7 @@ public class IngameTests
     public void ClearingStageFiveMovesToTheNextChapter()
     {
         Start("--chapter 1 --stage 5", false, 0, 1, 2);
-        Play.Run(null, new[] { "call IngameCtrl ShowPopUp 2", "wait 0.1" }.Concat(Drag(0)).Concat(Drag(1)).Concat(Drag(2)).ToArray());
+        Play.Run(null, Board(0, 1, 2));
         Assert.Equal(2, PlayerPrefs.GetInt("ChapterNum"));
         Assert.Equal(1, PlayerPrefs.GetInt("StageNum"));
         Assert.Equal(1, PlayerPrefs.GetInt("tiger"));

@@ -34,7 +34,7 @@ public class IngameTests
     static string[] Board(params int[] pieces)
     {
         return new[] { "call IngameCtrl ShowPopUp 2", "wait 0.1" }.Concat(pieces.Select(i => 320 + 160 * i)
-            .SelectMany(x => new[] { "down " + x + " 200", "move " + x + " 300", "move " + x + " 400", "up " + x + " 400" })).ToArray();
+            .SelectMany(x => new[] { "down " + x + " 200", "move " + x + " 300", "move " + x + " 400", "up " + x + " 400" })).Append("up 10 700").ToArray();
     }
 
     static string Said() { return Get<Text>("PrintText").text; }

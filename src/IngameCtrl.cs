@@ -63,7 +63,7 @@ public class IngameCtrl : MonoBehaviour
         int stageNum = SingleTon.GetInstance().StageNum;
         int currentStage = SingleTon.GetInstance().CurrentStage; //현재 클리어한 스테이지 저장
         // Unlocks up to one past the stage just cleared, never lowering progress already reached,
-        // and caps it at 4; e.g. clearing stage 4 with StageNum 2 gives 4.
+        // and caps it at 4; e.g. clearing stage 2 gives 3, and stage 4 or 5 gives 4.
         if(stageNum < currentStage+1)
         {
             stageNum = currentStage + 1;

@@ -325,8 +325,6 @@ namespace UnityEngine
             Time.frameCount++;
             Time.deltaTime = Time.timeScale / 60f;
             Time.time += Time.deltaTime;
-            EventSystem.Process();
-            Physics2D.Step(Time.deltaTime);
             List<Component> snapshot = ordered.ToList();
             foreach (Component c in snapshot)
             {
@@ -336,6 +334,8 @@ namespace UnityEngine
                     Call(c, "Start");
                 }
             }
+            Physics2D.Step(Time.deltaTime);
+            EventSystem.Process();
             foreach (Component c in snapshot)
             {
                 if (c is MonoBehaviour && c.started && Live(c))

@@ -8,15 +8,6 @@ public static partial class Scenes
     // The board stands around x = 0 and is seen by the camera at x = 50, as BoxCon and WaterCon expect.
     static void Chapter3Puzzle()
     {
-        Sprite[] Sprites(string name, int n)
-        {
-            Sprite[] s = new Sprite[n];
-            for (int i = 0; i < n; i++)
-            {
-                s[i] = new Sprite(name + (i + 1));
-            }
-            return s;
-        }
 
         MainCamera(50, 0);
         SceneMng sceneMng = SceneMng();
@@ -42,7 +33,7 @@ public static partial class Scenes
         boxCon.createLine = EngineHost.Prefab("Line", typeof(LineRenderer));
         boxCon.goalPos = goal;
         boxCon.goalColorImage = Ui("GoalColor", null, 1200, 680, 60, 60).GetComponent<Image>();
-        boxCon.goalSprite = Sprites("Goal", 7);
+        boxCon.goalSprite = Sprites("Goal", 7, 1);
         boxCon.backWater = new List<BoxCon.BackWaterKind>();
 
         Chap3ButtonCon buttonCon = Obj("Chap3ButtonCon").AddComponent<Chap3ButtonCon>();
@@ -50,7 +41,7 @@ public static partial class Scenes
 
         // Five palette slots right of the board; choosing one hands it to SetBoxColor.
         GameObject paletteWater = Ui("PaletteWater", null, 1200, 400, 100, 500, typeof(PaletteWater), typeof(ToggleGroup));
-        paletteWater.GetComponent<PaletteWater>().newWaterSpr = Sprites("Water", 7);
+        paletteWater.GetComponent<PaletteWater>().newWaterSpr = Sprites("Water", 7, 1);
         for (int i = 0; i < 5; i++)
         {
             Palette palette = Ui("Palette" + (i + 1), paletteWater.transform, 1200, 600 - 100 * i, 80, 80, typeof(Image), typeof(Toggle), typeof(Palette)).GetComponent<Palette>();

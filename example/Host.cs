@@ -95,7 +95,7 @@ public static class Host
         }
     }
 
-    static GameObject Find(string name)
+    public static GameObject Find(string name)
     {
         return EngineHost.Objects.FirstOrDefault(g => g.name == name) ?? EngineHost.Objects.FirstOrDefault(g => g.name == name.Replace('_', ' '));
     }

@@ -18,16 +18,6 @@ public static partial class Scenes
         new Vector2(0, -2.5f), new Vector2(2.5f, 2.5f), new Vector2(-2.5f, 2.5f), new Vector2(-2.5f, -2.5f),
     };
 
-    static Sprite[] Sprites(string name, int n)
-    {
-        Sprite[] s = new Sprite[n];
-        for (int i = 0; i < n; i++)
-        {
-            s[i] = new Sprite(name + i);
-        }
-        return s;
-    }
-
     static ObjectKind World(string name, Transform parent, Vector2 at, ObjectKind.Kind kind)
     {
         ObjectKind k = Sprite(name, parent, at.x, at.y, typeof(BoxCollider2D), typeof(ObjectKind)).GetComponent<ObjectKind>();

@@ -53,6 +53,17 @@ public static partial class Scenes
         return g;
     }
 
+    // n blank sprites named name + number, numbered from first.
+    public static Sprite[] Sprites(string name, int n, int first = 0)
+    {
+        Sprite[] s = new Sprite[n];
+        for (int i = 0; i < n; i++)
+        {
+            s[i] = new Sprite(name + (i + first));
+        }
+        return s;
+    }
+
     public static Camera MainCamera(float x = 0, float y = 0)
     {
         GameObject g = Obj("Main Camera", null, x, y);

@@ -27,7 +27,7 @@ public static class Play
 
     public static GameObject Find(string name)
     {
-        return EngineHost.Objects.FirstOrDefault(g => g.name == name);
+        return Host.Find(name);
     }
 }
 

@@ -349,14 +349,19 @@ namespace DG.Tweening
     {
         public static Tweener DOFade(this SpriteRenderer target, float endValue, float duration)
         {
-            return DOTween.Add(DOTween.Floats(target, () => target.color.a,
-                a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration));
+            return Fade(target, () => target.color, c => target.color = c, endValue, duration);
         }
 
         public static Tweener DOFade(this UnityEngine.UI.Image target, float endValue, float duration)
         {
-            return DOTween.Add(DOTween.Floats(target, () => target.color.a,
-                a => { Color c = target.color; c.a = a; target.color = c; }, endValue, duration));
+            return Fade(target, () => target.color, c => target.color = c, endValue, duration);
+        }
+
+        // Tweens only the alpha of a colour, keeping its other channels.
+        static Tweener Fade(UnityEngine.Object target, Func<Color> get, Action<Color> set, float endValue, float duration)
+        {
+            return DOTween.Add(DOTween.Floats(target, () => get().a,
+                a => { Color c = get(); c.a = a; set(c); }, endValue, duration));
         }
 
         public static Tweener DOMove(this Transform target, Vector3 endValue, float duration)

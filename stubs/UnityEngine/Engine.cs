@@ -458,15 +458,11 @@ namespace UnityEngine
         // Empties the world for a fresh run: objects, prefs, time and input.
         public static void Reset()
         {
-            foreach (GameObject g in Engine.objects.ToList())
+            foreach (GameObject g in Engine.objects.Where(g => g.tf.parent == null).ToList())
             {
-                Engine.FlushDestroys();
-                if (!g.destroyed)
-                {
-                    Object.Destroy(g.tf.root.gameObject);
-                    Engine.FlushDestroys();
-                }
+                Object.Destroy(g);
             }
+            Engine.FlushDestroys();
             Engine.pendingScene = null;
             PlayerPrefs.values.Clear();
             Time.timeScale = 1f;

@@ -97,17 +97,13 @@ namespace UnityEngine
         public GameObject(string name, params Type[] types)
         {
             objectName = name;
-            bool ui = Array.Exists(types, t => typeof(RectTransform).IsAssignableFrom(t));
-            tf = ui ? new RectTransform() : new Transform();
+            tf = new Transform();
             tf.go = this;
             components.Add(tf);
             Engine.objects.Add(this);
             foreach (Type t in types)
             {
-                if (!typeof(Transform).IsAssignableFrom(t))
-                {
-                    AddComponent(t);
-                }
+                AddComponent(t);
             }
         }
 

@@ -250,6 +250,7 @@ namespace UnityEngine
                 }
             }
             List<Collider2D> all = Colliders();
+            bool[] body = all.Select(c => c.Body != null).ToArray();
             HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < all.Count; i++)
             {
@@ -257,7 +258,7 @@ namespace UnityEngine
                 {
                     Collider2D a = all[i], b = all[j];
                     bool trigger = a.isTrigger || b.isTrigger;
-                    if (a.go != b.go && (trigger || a.Body != null || b.Body != null) && Overlap(a, b))
+                    if (a.go != b.go && (trigger || body[i] || body[j]) && Overlap(a, b))
                     {
                         now.Add((a, b));
                     }

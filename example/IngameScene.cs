@@ -5,12 +5,13 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // The kinds each chapter's story branch talks about, placed around the player; * reacts to a worn tool.
+    // The kinds each chapter's story branch talks about, placed around the player; * reacts to a worn tool,
+    // + also asks "풀까…?" and is the source of the stage's next puzzle.
     static readonly string[] ingameKinds =
     {
-        "Tree* Marble* Grass PuzzleGround Water* NoLoad",
-        "Tree* Oasis Grass* PuzzleGround Cactus* Bone",
-        "Coral* Clam Stone PuzzleGround Seaweeds*",
+        "Tree+ Marble+ Grass PuzzleGround Water* NoLoad",
+        "Tree* Oasis Grass+ PuzzleGround Cactus+ Bone",
+        "Coral+ Clam Stone PuzzleGround Seaweeds+",
     };
     static readonly Vector2[] ingameSpots =
     {
@@ -23,6 +24,12 @@ public static partial class Scenes
         ObjectKind k = Sprite(name, parent, at.x, at.y, typeof(BoxCollider2D), typeof(ObjectKind)).GetComponent<ObjectKind>();
         k.kind = kind;
         return k;
+    }
+
+    // The pieces a stage's board asks (PuzzleGroundMng.Start).
+    static int BoardPieces(int chapter, int stage)
+    {
+        return stage < 5 || chapter == 1 ? 3 : chapter == 2 ? 5 : 4;
     }
 
     static void Ingame()
@@ -155,7 +162,7 @@ public static partial class Scenes
                 grounds[s - 1] = Obj("Chapter" + c + "Ground" + s, popUps[2].transform);
                 grounds[s - 1].SetActive(false);
                 GameObject board = Ui("Board", grounds[s - 1].transform, 640, 320, 900, 300);
-                int pieces = s < 5 || c == 1 ? 3 : c == 2 ? 5 : 4;
+                int pieces = BoardPieces(c, s);
                 for (int i = 0; i < pieces; i++)
                 {
                     for (int piece = 0; piece < 2; piece++)
@@ -187,19 +194,21 @@ public static partial class Scenes
         tool.item = Item.ItemKind.Hammer;
         piece0.item = Item.ItemKind.Puzzle;
         piece0.puzzleKind = 1;
+        // Only the piece goes once taken: the static IsGone hides every isGone object on return.
+        piece0.isGone = true;
         foreach (ObjectKind k in new[] { tool, piece0 })
         {
             k.tag = "Item";
-            k.isGone = true;
             k.gameObject.AddComponent<Item>().itemKind = k.item;
         }
-        string[] names = ingameKinds[chapter - 1].Split(' ');
-        for (int i = 0; i < names.Length; i++)
+        int asked = 1;
+        void Place(string name, Vector2 at)
         {
-            ObjectKind.Kind kind = Enum.Parse<ObjectKind.Kind>(names[i].TrimEnd('*'));
-            ObjectKind k = World(kind == ObjectKind.Kind.NoLoad ? "Book" : kind.ToString(), root, ingameSpots[i + 2], kind);
-            k.isItem = names[i].EndsWith("*");
+            ObjectKind.Kind kind = Enum.Parse<ObjectKind.Kind>(name.TrimEnd('*', '+'));
+            ObjectKind k = World(kind == ObjectKind.Kind.NoLoad ? "Book" : kind.ToString(), root, at, kind);
+            k.isItem = name != kind.ToString();
             k.item = k.isItem ? Item.ItemKind.Hammer : Item.ItemKind.Puzzle;
+            k.puzzleKind = name.EndsWith("+") ? ++asked : 0;
             k.isEvent = kind == ObjectKind.Kind.NoLoad;
             if (kind == ObjectKind.Kind.Tree)
             {
@@ -208,6 +217,16 @@ public static partial class Scenes
                 canopy.isTrigger = true;
                 canopy.size = new Vector2(1.6f, 0.8f);
             }
+        }
+        string[] names = ingameKinds[chapter - 1].Split(' ');
+        for (int i = 0; i < names.Length; i++)
+        {
+            Place(names[i], ingameSpots[i + 2]);
+        }
+        // A stage asking more puzzles gets one more asking object for each, on the left.
+        while (asked < BoardPieces(chapter, stage))
+        {
+            Place(Array.Find(names, n => n.EndsWith("+")), new Vector2(-5, 2.5f * (asked - 4)));
         }
         for (int i = 0; i < 2; i++)
         {

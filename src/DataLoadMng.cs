@@ -59,6 +59,7 @@ public class DataLoadMng : MonoBehaviour
     {
         SingleTon.GetInstance().playerPos = Vector2.zero;
         ObjectKind.IsGone = false;
+        SingleTon.GetInstance().isStart = false;
         // Resets exactly five puzzle flags; isPuzzle must have at least five entries.
         for(int i = 0; i < 5; i++)
         {

@@ -40,6 +40,8 @@ public class Select : MonoBehaviour {
                 break;
 
             case Kind.Puzzle:
+                // The puzzle of the object that asked.
+                SingleTon.GetInstance().CurrentPuzzle = storyTellingMng.currentObject.puzzleKind;
                 IngameCtrl.Instance.PlayPuzzle();
                 break;
 

@@ -42,7 +42,7 @@ public class StoryTellingMng : MonoBehaviour
     bool isItem; //아이템을 쓰는 오브젝트 체크
     bool isPuzzle; //누를시 퍼즐 판넬 띄우기 체크
 
-    ObjectKind currentObject;
+    public ObjectKind currentObject;
     ObjectKind.Kind kind;
     /// <summary>
     /// Holds a UI action to run after a puzzle prompt.

@@ -30,7 +30,7 @@ public class Chapter1Tests
     }
 
     // A mirror dropped at (0, -3) and turned 45 degrees sends the light up to Goal1 at (0, 3).
-    static readonly string[] Solve = Cmds(Up, "wait 1.1", Place(470, 640, 144), "down 694 144", "move 640 198", "up 640 198");
+    public static readonly string[] Solve = Cmds(Up, "wait 1.1", Place(470, 640, 144), "down 694 144", "move 640 198", "up 640 198");
 
     [Fact]
     public void TrayMakesMirrorsThatFollowThePointerWhileStockLasts()

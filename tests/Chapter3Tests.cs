@@ -13,13 +13,13 @@ public class Chapter3Tests
     static string Count(int slot) { return Play.Find("Count" + slot).GetComponent<Text>().text; }
 
     // Box i's point on screen: the camera stands at x = 50 and BoxCon takes 50 off the pointer.
-    static string At(int i)
+    public static string At(int i)
     {
         Vector3 p = B(i).box.transform.position;
         return FormattableString.Invariant($"{640 + p.x * 72} {360 + p.y * 72}");
     }
 
-    static string[] Paint(int slot, int box)
+    public static string[] Paint(int slot, int box)
     {
         return new[] { "click 1200 " + (700 - 100 * slot), "click " + At(box) };
     }

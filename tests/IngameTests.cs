@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -7,15 +8,11 @@ using Xunit;
 public class IngameTests
 {
     // Starts Ingame with an empty bag; with answer, says No to the stage-start event and lets the reply end.
-    static void Start(string args, bool answer = true, params int[] pieces)
+    static void Start(string args, bool answer = true)
     {
         Inventory.GetInstance().itemList.Clear();
         ObjectKind.IsGone = false;
         Play.Run("Ingame " + args);
-        foreach (int i in pieces)
-        {
-            SingleTon.GetInstance().isPuzzle[i] = true;
-        }
         Play.Run(null, answer ? new[] { "wait 4", "call SelectButton2 SelectNo", "wait 8" } : new[] { "wait 0.1" });
     }
 
@@ -35,6 +32,16 @@ public class IngameTests
     {
         return new[] { "call IngameCtrl ShowPopUp 2", "wait 0.1" }.Concat(pieces.Select(i => 320 + 160 * i)
             .SelectMany(x => new[] { "down " + x + " 200", "move " + x + " 300", "move " + x + " 400", "up " + x + " 400" })).Append("up 10 700").ToArray();
+    }
+
+    // Talks to the object ahead (with ask, answers "풀까…?" Yes), then in the box puzzle that loads paints
+    // box 0 from the palette slot of the goal's colour, bursts it and clicks back.
+    static void ClearBoxPuzzle(float dx, float dy, bool ask)
+    {
+        Play.Run(null, Talk(dx, dy, 2));
+        Play.Run(null, ask ? "call SelectButton1 SelectYes" : "", "wait 2");
+        Play.Run(null, Chapter3Tests.Paint(Array.IndexOf(new[] { 1, 2, 3, -1, -2 }, BoxCon.Instance.goalColor) + 1, 0));
+        Play.Run(null, "down " + Chapter3Tests.At(0), "wait 1.1", "up " + Chapter3Tests.At(0), "wait 3", "click 640 360", "wait 1.5");
     }
 
     static string Said() { return Get<Text>("PrintText").text; }
@@ -122,26 +129,53 @@ public class IngameTests
         Play.Run(null, Talk(-60, 0));
         Assert.Equal("Chapter1 IsItem Tree Dialog1 0", Said());
         Play.Run(null, Talk(60, 0));
-        Assert.Null(Play.Find("Hammer"));
         Assert.Single(Inventory.GetInstance().itemList);
-        Play.Run(null, "wait 1", "call IngameCtrl HideSelect", "call IngameCtrl ShowPopUp 1", "wait 0.1", "click 20 20");
+
+        // The first item asks the intro, which ends in the chapter scene; the bag comes back with the stage.
+        Play.Run(null, "call SelectButton2 SelectNo", "wait 100");
+        Assert.Equal("Chapter", EngineHost.ActiveScene);
+        Play.Run(null, "call SceneMng LoadSceneSetChapter 1", "wait 2", "call SceneMng LoadSceneIngame", "wait 2");
+        Assert.Equal(1, Get<InGameUIMng>("IngameCtrl").createRayer.transform.childCount);
+        Play.Run(null, "call IngameCtrl ShowPopUp 1", "wait 0.1", "click 20 20");
         Assert.Equal("Hammer", Get<Text>("ExplainText").text);
         Play.Run(null, "call IngameCtrl ItemWearing", "call IngameCtrl ItemUse", "wait 1");
         Assert.Equal("Hammer", Get<Image>("WearingItem").sprite.name);
         Play.Run(null, Talk(-60, 0));
         Assert.Equal("Chapter1 IsPuzzle Tree Dialog1 0", Said());
+        Assert.Equal("풀까…?", Button1());
 
-        // Yes goes to the puzzle with the position saved; coming back restores it and the bag.
-        Play.Run(null, Push(0, 200, 0.3f));
+        // A second pickup of the same tool adds no slot.
+        Play.Run(null, "call SelectButton2 SelectNo", "wait 1");
+        Play.Run(null, Talk(60, 0));
+        Assert.Single(Inventory.GetInstance().itemList);
+    }
+
+    [Fact]
+    public void PuzzleYesPlaysTheAskingObjectsPuzzleAndComesBack()
+    {
+        Start("--chapter 3 --stage 1");
+        Play.Run(null, Push(-200, 0, 0.3f));
+        Play.Run(null, Talk(-60, 0, 2));
         Vector3 at = Play.Find("Player").transform.position;
+        Assert.Equal("풀까…?", Button1());
         Play.Run(null, "call SelectButton1 SelectYes", "wait 2");
-        Assert.Equal("Chapter1Puzzle", EngineHost.ActiveScene);
-        EngineHost.LoadScene("Ingame");
-        Play.Run(null, "wait 0.1");
+        Assert.Equal("Chapter3Puzzle", EngineHost.ActiveScene);
+        Assert.Equal(2, SingleTon.GetInstance().CurrentPuzzle);
+
+        // Back in the stage the position and the bag are restored; leaving for StageSelect resets them.
+        Play.Run(null, "call Chap3ButtonCon SceneStageLoad", "wait 0.1");
         Assert.Equal(at, Play.Find("Player").transform.position);
         Assert.Equal(1, Get<InGameUIMng>("IngameCtrl").createRayer.transform.childCount);
-        Play.Run(null, "call Main_Camera DataReset");
+        Play.Run(null, "call SceneMng LoadSceneStage", "wait 2");
         Assert.Equal(Vector3.zero, SingleTon.GetInstance().playerPos);
+    }
+
+    [Fact]
+    public void EveryStageEnteredPlaysItsStartEvent()
+    {
+        Start("--chapter 1 --stage 1");
+        Play.Run(null, "call SceneMng LoadSceneStage", "wait 2", "call SceneMng LoadSceneIngame", "wait 5");
+        Assert.Equal("Chapter1 Event1 Before 1", Said());
     }
 
     [Fact]
@@ -155,7 +189,8 @@ public class IngameTests
         Play.Run(null, "call SelectButton2 SelectNo", "wait 1.1");
         Assert.Null(Play.Find("PuzzleGroundPopUp"));
         Assert.Null(Play.Find("SelectButton1"));
-        Play.Run(null, "call IngameCtrl ShowSelect", "call SelectButton1 SelectYes");
+        Play.Run(null, Talk(60, 60, 6));
+        Play.Run(null, "call SelectButton1 SelectYes");
         Assert.NotNull(Play.Find("PuzzleGroundPopUp"));
     }
 
@@ -187,9 +222,11 @@ public class IngameTests
         Play.Run(null, "call SelectButton2 SelectNo");
         Assert.Equal(new[] { "Chapter1 Event2 No 0", "Chapter1 Event2 No 1", "Chapter1 Event2 No 2" }, Typed(5));
 
-        // One collected piece on stage 3 starts the board's event.
-        Start("--chapter 1 --stage 3", false, 0);
-        Play.Run(null, "wait 0.8");
+        // Back from the first puzzle of stage 3, its one piece starts the board's event.
+        Start("--chapter 1 --stage 3");
+        Play.Run(null, Talk(60, -60, 2));
+        Play.Run(null, Chapter1Tests.Solve);
+        Play.Run(null, "wait 4", "click 100 100", "wait 2");
         Assert.Equal("Chapter1 Event7 Before 0", Said());
     }
 
@@ -243,23 +280,27 @@ public class IngameTests
     }
 
     [Fact]
-    public void EvePuzzleBoardClearsSavesAndHints()
+    public void EvePuzzleBoardFillsByPlayClearsSavesAndHints()
     {
-        Start("--chapter 1 --stage 1", false, 0, 2);
-        Play.Run(null, Board(0, 2));
-        Assert.Null(Play.Find("Piece1"));
+        // The piece, then Coral's and Seaweeds' puzzles; each cleared one adds a piece to the board.
+        Start("--chapter 3 --stage 1");
+        ClearBoxPuzzle(60, -60, false);
+        ClearBoxPuzzle(-60, 0, true);
+        Play.Run(null, Board(0, 1));
+        Assert.Null(Play.Find("Piece2"));
         Assert.Null(Play.Find("TouchToSkip"));
-
-        Start("--chapter 1 --stage 1", false, 0, 1, 2);
+        Play.Run(null, "call IngameCtrl PlayBackspace");
+        ClearBoxPuzzle(-60, 60, true);
         Play.Run(null, Board(0, 1, 2));
         Assert.Equal(Play.Find("Slot2").transform.position, Play.Find("Piece2").transform.position);
         Assert.NotNull(Play.Find("TouchToSkip"));
         Assert.Equal(2, PlayerPrefs.GetInt("StageNum"));
-        Assert.Equal(1, PlayerPrefs.GetInt("ChapterNum"));
-        Assert.Equal(1, PlayerPrefs.GetInt("rabbit"));
+        Assert.Equal(3, PlayerPrefs.GetInt("ChapterNum"));
+        Assert.Equal(1, PlayerPrefs.GetInt("sau"));
         Assert.True(PlayerPrefs.HasKey("ItemCount"));
         Play.Run(null, "click 640 650", "wait 2");
         Assert.Equal("StageSelect", EngineHost.ActiveScene);
+        Assert.Equal("새우", Get<Text>("sauName").text);
 
         Start("--chapter 1 --stage 1");
         Play.Run(null, "wait 20");
@@ -295,16 +336,6 @@ public class IngameTests
     }
 
     [Fact]
-    public void ASecondPickupOfTheSameToolAddsNoSlot()
-    {
-        Start("--chapter 1 --stage 1");
-        Get<ObjectKind>("Hammer").isGone = false;
-        Play.Run(null, Talk(60, 0));
-        Play.Run(null, "call IngameCtrl HideSelect", "call IngameCtrl Interaction");
-        Assert.Single(Inventory.GetInstance().itemList);
-    }
-
-    [Fact]
     public void BackWithUnlockCapsAtFour()
     {
         Start("--chapter 1 --stage 5", false);
@@ -315,10 +346,15 @@ public class IngameTests
     [Fact]
     public void ClearingStageFiveMovesToTheNextChapter()
     {
-        Start("--chapter 1 --stage 5", false, 0, 1, 2);
-        Play.Run(null, Board(0, 1, 2));
-        Assert.Equal(2, PlayerPrefs.GetInt("ChapterNum"));
+        // Stage 5 asks four puzzles: the piece, Coral, Seaweeds and a second Coral on the left.
+        Start("--chapter 3 --stage 5");
+        ClearBoxPuzzle(60, -60, false);
+        ClearBoxPuzzle(-60, 0, true);
+        ClearBoxPuzzle(-60, 60, true);
+        ClearBoxPuzzle(-60, -30, true);
+        Play.Run(null, Board(0, 1, 2, 3));
+        Assert.Equal(4, PlayerPrefs.GetInt("ChapterNum"));
         Assert.Equal(1, PlayerPrefs.GetInt("StageNum"));
-        Assert.Equal(1, PlayerPrefs.GetInt("tiger"));
+        Assert.Equal(1, PlayerPrefs.GetInt("gore"));
     }
 }

@@ -80,10 +80,10 @@ public class MirrorCtrl : MonoBehaviour
                     hit.transform.GetComponent<Mirror>().isSet = true;
                     saveMirror.isSet = true;
                 }
-                else
+                else if (hit.transform.GetComponent<Mirror>().mirrorKind == MirrorKind.MirrorLink)
                 {
-                    // Otherwise this mirror is remembered so it can be locked together with its
-                    // partner later.
+                    // Otherwise a linked mirror is remembered as the pair's first half, to be
+                    // locked together with its partner later.
                     saveMirror = hit.transform.GetComponent<Mirror>();
                 }
 

@@ -42,9 +42,9 @@ public class Reflect : MonoBehaviour
 
             if (hit.transform.CompareTag("mirror") && i < maxReflect)
             {
-                // The mirror's up is its surface normal. The next ray starts a little past the
-                // hit point so it does not hit the same mirror again.
-                dir = Vector2.Reflect(dir, hit.transform.up);
+                // The hit's normal is the face's, on a mirror's side or its end. The next ray starts
+                // a little past the hit point, outside, so it does not hit the same mirror again.
+                dir = Vector2.Reflect(dir, hit.normal);
                 pos = hit.point + dir * 0.01f;
                 continue;
             }

@@ -15,7 +15,7 @@ public static partial class Scenes
         MainCamera();
         SceneMng sceneMng = SceneMng();
 
-        // The light, then the goals, then Chap1GameMng, so goals see this frame's light before the count.
+        // A light a goal, then the goals, then Chap1GameMng, so goals see this frame's lights before the count.
         GameObject[][] puzzles = new GameObject[5][];
         for (int s = 0; s < 5; s++)
         {
@@ -25,8 +25,10 @@ public static partial class Scenes
                 GameObject puzzle = Obj("Stage" + (s + 1) + "Puzzle" + (p + 1));
                 puzzle.SetActive(false);
                 puzzles[s][p] = puzzle;
-                GameObject light = Sprite("Light", puzzle.transform, -6, -3, typeof(BoxCollider2D), typeof(LineRenderer), typeof(Reflect), typeof(StartCtrl));
-                light.tag = "Start";
+                for (int i = 0; i < chap1Goals[s][p]; i++)
+                {
+                    Sprite(i == 0 ? "Light" : "Light" + (i + 1), puzzle.transform, -6, -3 + 1.5f * i, typeof(BoxCollider2D), typeof(LineRenderer), typeof(Reflect), typeof(StartCtrl)).tag = "Start";
+                }
                 for (int i = 0; i < chap1Goals[s][p]; i++)
                 {
                     Sprite("Goal" + (i + 1), puzzle.transform, 2 * i, 3, typeof(BoxCollider2D), typeof(Goal));

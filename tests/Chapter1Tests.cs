@@ -59,14 +59,25 @@ public class Chapter1Tests
     }
 
     [Fact]
+    public void PlainMirrorPlacedBetweenLinkedHalvesStaysFree()
+    {
+        Play.Run(Puzzle + 1, Cmds(Up, "wait 1.1", Place(320, 400, 500), Place(470, 640, 500), Place(320, 900, 500), "down 640 500", "move 640 600", "up 640 600", "down 472 500", "move 400 572", "up 400 572"));
+        Near(new Vector3(0, 240 / 72f, 0), Play.Find("Mirror(Clone)").transform.position);
+        GameObject[] pair = All("MirrorLink(Clone)");
+        Assert.All(pair, m => Assert.True(m.GetComponent<Mirror>().isSet));
+        Assert.Equal(0, pair[0].transform.eulerAngles.z, 2);
+    }
+
+    [Fact]
     public void LightOnTheGoalFor3SecondsClearsAndAClickGoesBack()
     {
-        Play.Run(Puzzle + 2, "down 208 144", "move 208 216", "up 208 216", "wait 3.5");
+        Play.Run(Puzzle + 3, "down 208 144", "move 208 216", "up 208 216", "wait 3.5");
         Near(new Vector3(-6, -2, 0), Play.Find("Light").transform.position);
         Assert.Null(Play.Find("Timer"));
         Assert.False(Chap1GameMng.Instance.isClear);
 
-        Play.Run(Puzzle + 2, Cmds(Solve, "wait 2"));
+        // Puzzle 3 asks two goals: Light turned up to Goal1, Light2 dragged from (-6, -1.5) to (1, 3) before Goal2.
+        Play.Run(Puzzle + 3, Cmds(Solve, "down 208 252", "move 712 576", "up 712 576", "wait 2"));
         Assert.Equal("2.0", Play.Find("Timer").GetComponent<Text>().text);
         Assert.Null(Play.Find("Result"));
         Play.Run(null, "wait 2");
@@ -74,7 +85,7 @@ public class Chapter1Tests
         Assert.Equal(1, Play.Find("ResultImage").GetComponent<Image>().color.a, 2);
         Play.Run(null, "click 100 100", "wait 1.1");
         Assert.Equal("Ingame", EngineHost.ActiveScene);
-        Assert.Equal(new[] { false, true }, SingleTon.GetInstance().isPuzzle.Take(2));
+        Assert.Equal(new[] { false, false, true }, SingleTon.GetInstance().isPuzzle.Take(3));
     }
 
     [Fact]
@@ -120,6 +131,11 @@ public class Chapter1Tests
         Assert.Equal(line.GetPosition(1).x, line.GetPosition(2).x, 3);
         Assert.Equal(2.5f, line.GetPosition(2).y, 3);
         Assert.True(Play.Find("Light").GetComponent<Reflect>().isClear);
+
+        // A mirror's end at x -4 sends the light back in one bounce.
+        Play.Run(null, Place(470, 424, 144));
+        Assert.Equal(3, line.positionCount);
+        Assert.True(line.GetPosition(2).x < -6);
     }
 
     [Fact]

@@ -1,5 +1,6 @@
 // The Ingame scene's builder.
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -17,6 +18,7 @@ public static partial class Scenes
     {
         new Vector2(2.5f, 0), new Vector2(2.5f, -2.5f), new Vector2(-2.5f, 0), new Vector2(0, 2.5f),
         new Vector2(0, -2.5f), new Vector2(2.5f, 2.5f), new Vector2(-2.5f, 2.5f), new Vector2(-2.5f, -2.5f),
+        new Vector2(-5, -2.5f), new Vector2(-5, 0),
     };
 
     static ObjectKind World(string name, Transform parent, Vector2 at, ObjectKind.Kind kind)
@@ -201,14 +203,18 @@ public static partial class Scenes
             k.tag = "Item";
             k.gameObject.AddComponent<Item>().itemKind = k.item;
         }
+        string[] names = ingameKinds[chapter - 1].Split(' ');
+        // A stage asking more puzzles than the piece and these objects give gets more of the first asking kind.
+        string asking = Array.Find(names, n => n.EndsWith("+"));
+        names = names.Concat(Enumerable.Repeat(asking, BoardPieces(chapter, stage) - 1 - names.Count(n => n.EndsWith("+")))).ToArray();
         int asked = 1;
-        void Place(string name, Vector2 at)
+        for (int i = 0; i < names.Length; i++)
         {
-            ObjectKind.Kind kind = Enum.Parse<ObjectKind.Kind>(name.TrimEnd('*', '+'));
-            ObjectKind k = World(kind == ObjectKind.Kind.NoLoad ? "Book" : kind.ToString(), root, at, kind);
-            k.isItem = name != kind.ToString();
+            ObjectKind.Kind kind = Enum.Parse<ObjectKind.Kind>(names[i].TrimEnd('*', '+'));
+            ObjectKind k = World(kind == ObjectKind.Kind.NoLoad ? "Book" : kind.ToString(), root, ingameSpots[i + 2], kind);
+            k.isItem = names[i] != kind.ToString();
             k.item = k.isItem ? Item.ItemKind.Hammer : Item.ItemKind.Puzzle;
-            k.puzzleKind = name.EndsWith("+") ? ++asked : 0;
+            k.puzzleKind = names[i].EndsWith("+") ? ++asked : 0;
             k.isEvent = kind == ObjectKind.Kind.NoLoad;
             if (kind == ObjectKind.Kind.Tree)
             {
@@ -217,16 +223,6 @@ public static partial class Scenes
                 canopy.isTrigger = true;
                 canopy.size = new Vector2(1.6f, 0.8f);
             }
-        }
-        string[] names = ingameKinds[chapter - 1].Split(' ');
-        for (int i = 0; i < names.Length; i++)
-        {
-            Place(names[i], ingameSpots[i + 2]);
-        }
-        // A stage asking more puzzles gets one more asking object for each, on the left.
-        while (asked < BoardPieces(chapter, stage))
-        {
-            Place(Array.Find(names, n => n.EndsWith("+")), new Vector2(-5, 2.5f * (asked - 4)));
         }
         for (int i = 0; i < 2; i++)
         {

@@ -346,12 +346,12 @@ public class IngameTests
     [Fact]
     public void ClearingStageFiveMovesToTheNextChapter()
     {
-        // Stage 5 asks four puzzles: the piece, Coral, Seaweeds and a second Coral on the left.
+        // Stage 5 asks four puzzles: the piece, Coral, Seaweeds and a second Coral.
         Start("--chapter 3 --stage 5");
         ClearBoxPuzzle(60, -60, false);
         ClearBoxPuzzle(-60, 0, true);
         ClearBoxPuzzle(-60, 60, true);
-        ClearBoxPuzzle(-60, -30, true);
+        ClearBoxPuzzle(-60, -60, true);
         Play.Run(null, Board(0, 1, 2, 3));
         Assert.Equal(4, PlayerPrefs.GetInt("ChapterNum"));
         Assert.Equal(1, PlayerPrefs.GetInt("StageNum"));

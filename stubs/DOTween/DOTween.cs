@@ -9,8 +9,6 @@ namespace DG.Tweening
 {
     public enum LogBehaviour
     {
-        Default,
-        Verbose,
         ErrorsOnly
     }
 
@@ -51,9 +49,9 @@ namespace DG.Tweening
         }
 
         // Length with loops included; endless loops give infinity.
-        public float Duration(bool includeLoops = true)
+        public float Duration()
         {
-            if (!includeLoops || loops == 0)
+            if (loops == 0)
             {
                 return LoopDuration;
             }

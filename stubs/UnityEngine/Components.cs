@@ -15,7 +15,6 @@ namespace UnityEngine
         }
 
         internal override string GetName() { return spriteName; }
-        internal override void SetName(string value) { spriteName = value; }
     }
 
     public class AudioClip : Object
@@ -93,7 +92,6 @@ namespace UnityEngine
         public Color startColor = Color.white;
         public bool isPlaying = true;
 
-        public void Play() { isPlaying = true; }
         public void Stop() { isPlaying = false; }
     }
 

@@ -2,7 +2,6 @@
 // Debug, PlayerPrefs, Resources, SceneManager), written for this project. The host program steps
 // the frames through EngineHost.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
@@ -13,7 +12,7 @@ namespace UnityEngine
 {
     public enum KeyCode
     {
-        None, A, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z, Space, Escape, Return
+        C, V, X, Z
     }
 
     public static class Time
@@ -43,13 +42,11 @@ namespace UnityEngine
     {
         public static int width = 1280;
         public static int height = 720;
-        public static bool fullScreen;
 
         public static void SetResolution(int w, int h, bool full)
         {
             width = w;
             height = h;
-            fullScreen = full;
         }
     }
 
@@ -255,41 +252,29 @@ namespace UnityEngine
 
         internal static void Advance(Coroutine co)
         {
-            co.waiting = null;
-            while (co.stack.Count > 0 && !co.done)
+            bool more;
+            try
             {
-                IEnumerator top = co.stack.Peek();
-                bool more;
-                try
-                {
-                    more = top.MoveNext();
-                }
-                catch (Exception e)
-                {
-                    Console.Error.WriteLine(e);
-                    co.done = true;
-                    return;
-                }
-                if (!more)
-                {
-                    co.stack.Pop();
-                    continue;
-                }
-                object y = top.Current;
-                if (y is IEnumerator nested)
-                {
-                    co.stack.Push(nested);
-                    continue;
-                }
-                co.waiting = y ?? co;
-                co.frame = Time.frameCount;
-                if (y is WaitForSeconds w)
-                {
-                    co.resumeAt = Time.time + w.seconds;
-                }
+                more = co.routine.MoveNext();
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine(e);
+                co.done = true;
                 return;
             }
-            co.done = true;
+            if (!more)
+            {
+                co.done = true;
+                return;
+            }
+            object y = co.routine.Current;
+            co.waiting = y;
+            co.frame = Time.frameCount;
+            if (y is WaitForSeconds w)
+            {
+                co.resumeAt = Time.time + w.seconds;
+            }
         }
 
         static void RunCoroutines(bool endOfFrame)
@@ -309,7 +294,6 @@ namespace UnityEngine
                     object w = co.waiting;
                     bool ready = endOfFrame ? w is WaitForEndOfFrame
                         : w is WaitForSeconds ? Time.time >= co.resumeAt && co.frame < Time.frameCount
-                        : w is Coroutine other && other != co ? other.done
                         : !(w is WaitForEndOfFrame) && co.frame < Time.frameCount;
                     if (ready)
                     {
@@ -479,7 +463,6 @@ namespace UnityEngine.SceneManagement
 {
     public struct Scene
     {
-        public string name;
         public int buildIndex;
     }
 
@@ -500,6 +483,6 @@ namespace UnityEngine.SceneManagement
             }
         }
 
-        public static Scene GetActiveScene() { return new Scene { name = Engine.sceneName, buildIndex = Engine.sceneIndex }; }
+        public static Scene GetActiveScene() { return new Scene { buildIndex = Engine.sceneIndex }; }
     }
 }

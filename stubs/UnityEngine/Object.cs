@@ -8,11 +8,6 @@ using System.Reflection;
 
 namespace UnityEngine
 {
-    [AttributeUsage(AttributeTargets.Field)]
-    public class SerializeField : Attribute
-    {
-    }
-
     public class Object
     {
         internal bool destroyed;
@@ -88,11 +83,6 @@ namespace UnityEngine
         internal bool keep;
         internal bool prefab;
         public string tag = "Untagged";
-        public int layer;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] types)
         {
@@ -127,11 +117,7 @@ namespace UnityEngine
         }
 
         [Obsolete("use activeSelf")]
-        public bool active
-        {
-            get { return activeInHierarchy; }
-            set { SetActive(value); }
-        }
+        public bool active { get { return activeInHierarchy; } }
 
         public void SetActive(bool value)
         {
@@ -249,10 +235,8 @@ namespace UnityEngine
         }
 
         internal override string GetName() { return go == null ? "" : go.name; }
-        internal override void SetName(string value) { go.name = value; }
 
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return go.GetComponent(type); }
         public bool CompareTag(string t) { return go.tag == t; }
     }
 
@@ -260,11 +244,7 @@ namespace UnityEngine
     {
         internal bool enabled_ = true;
 
-        public bool enabled
-        {
-            get { return enabled_; }
-            set { enabled_ = value; }
-        }
+        public bool enabled { get { return enabled_; } }
 
         public bool isActiveAndEnabled { get { return enabled_ && go != null && go.activeInHierarchy; } }
     }
@@ -291,7 +271,7 @@ namespace UnityEngine
     {
         internal MonoBehaviour owner;
         internal string methodName;
-        internal Stack<IEnumerator> stack = new Stack<IEnumerator>();
+        internal IEnumerator routine;
         internal object waiting;
         internal float resumeAt;
         internal int frame;
@@ -323,7 +303,7 @@ namespace UnityEngine
             Coroutine co = new Coroutine();
             co.owner = this;
             co.methodName = methodName;
-            co.stack.Push(routine);
+            co.routine = routine;
             coroutines.Add(co);
             // Runs at once up to its first yield, as in the engine.
             Engine.Advance(co);
@@ -338,14 +318,6 @@ namespace UnityEngine
                 {
                     co.done = true;
                 }
-            }
-        }
-
-        public void StopCoroutine(Coroutine co)
-        {
-            if (co != null)
-            {
-                co.done = true;
             }
         }
 
@@ -396,7 +368,6 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(src.name, src.tf is RectTransform ? new[] { typeof(RectTransform) } : new Type[0]);
             go.tag = src.tag;
-            go.layer = src.layer;
             go.activeSelf_ = src.activeSelf_;
             map[src] = go;
             map[src.tf] = go.tf;
@@ -435,7 +406,7 @@ namespace UnityEngine
                 bool engine = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || (!engine && !f.IsPublic && !Attribute.IsDefined(f, typeof(SerializeField))))
+                    if ((f.Attributes & FieldAttributes.NotSerialized) != 0 || f.IsInitOnly || (!engine && !f.IsPublic))
                     {
                         continue;
                     }

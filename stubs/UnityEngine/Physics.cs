@@ -140,10 +140,8 @@ namespace UnityEngine
     public class Collision2D
     {
         public Collider2D collider;
-        public Collider2D otherCollider;
 
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public static class Physics2D
@@ -287,7 +285,7 @@ namespace UnityEngine
                 {
                     continue;
                 }
-                object arg = trigger ? other : new Collision2D { collider = other, otherCollider = self };
+                object arg = trigger ? other : new Collision2D { collider = other };
                 foreach (Component c in self.go.components.ToList())
                 {
                     if (c is MonoBehaviour && c.awoken)

@@ -1,12 +1,11 @@
 // Stand-in for the Unity engine's Transform and RectTransform, written for this project: local
 // position, rotation and scale under a parent; a UI object's position is in screen pixels.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
         public Quaternion localRotation = Quaternion.identity;
@@ -25,7 +24,6 @@ namespace UnityEngine
         public Transform root { get { return parent_ == null ? this : parent_.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
-        public IEnumerator GetEnumerator() { return children.GetEnumerator(); }
 
         public void SetParent(Transform p, bool worldPositionStays = true)
         {
@@ -110,11 +108,6 @@ namespace UnityEngine
             Quaternion q = Quaternion.AngleAxis(angle, axis);
             position = point + q * (position - point);
             rotation = q * rotation;
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            position += rotation * translation;
         }
     }
 

@@ -8,16 +8,7 @@ using UnityEngine.UI;
 
 namespace UnityEngine.Events
 {
-    public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-
-    public class UnityEvent
-    {
-        List<UnityAction> calls = new List<UnityAction>();
-
-        public void AddListener(UnityAction call) { calls.Add(call); }
-        public void Invoke() { calls.ToList().ForEach(c => c()); }
-    }
 
     public class UnityEvent<T0>
     {
@@ -55,18 +46,8 @@ namespace UnityEngine.UI
         public bool interactable = true;
     }
 
-    public class Button : Selectable, EventSystems.IPointerClickHandler
+    public class Button : Selectable
     {
-        [NonSerialized]
-        public Events.UnityEvent onClick = new Events.UnityEvent();
-
-        public void OnPointerClick(EventSystems.PointerEventData data)
-        {
-            if (interactable)
-            {
-                onClick.Invoke();
-            }
-        }
     }
 
     public class Toggle : Selectable, EventSystems.IPointerClickHandler

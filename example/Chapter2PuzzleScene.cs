@@ -1,6 +1,5 @@
 // The Chapter2Puzzle scene's builder.
 using UnityEngine;
-using UnityEngine.UI;
 
 public static partial class Scenes
 {

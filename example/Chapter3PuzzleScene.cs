@@ -19,6 +19,7 @@ public static partial class Scenes
         boxPrefab.tag = "Box";
         BoxOb boxOb = boxPrefab.GetComponent<BoxOb>();
         boxOb.waveGame = EngineHost.Prefab("Wave", typeof(SpriteRenderer), typeof(Wave));
+        // The burst's particle, which WaterCreator's stream uses too.
         boxOb.particleGame = EngineHost.Prefab("Particle", typeof(DynamicParticle), typeof(Rigidbody2D));
         Obj("ParticleSprite", boxOb.particleGame.transform, 0, 0, typeof(SpriteRenderer));
         Circle circle = Obj("Circle", boxPrefab.transform, 0, 0, typeof(SpriteRenderer), typeof(Circle)).GetComponent<Circle>();
@@ -79,10 +80,8 @@ public static partial class Scenes
         mng.gameClear = Ui("GameClear", null, 640, 360, 600, 300);
         mng.gameClear.SetActive(false);
 
-        GameObject water = EngineHost.Prefab("WaterParticle", typeof(DynamicParticle), typeof(Rigidbody2D));
-        Obj("ParticleSprite", water.transform, 0, 0, typeof(SpriteRenderer));
         WaterCreator creator = Obj("WaterCreator", null, -7, 4).AddComponent<WaterCreator>();
-        creator.Water = water;
+        creator.Water = boxOb.particleGame;
         creator.moveSpeed = 1;
         creator.createDelayTime = 0.5f;
         creator.currentColor = 1;

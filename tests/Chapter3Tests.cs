@@ -12,6 +12,13 @@ public class Chapter3Tests
     static int[] Colors() { return BoxCon.Instance.box.Select(b => b.color).ToArray(); }
     static string Count(int slot) { return Play.Find("Count" + slot).GetComponent<Text>().text; }
 
+    // The burst's particles: copies of the particle prefab that WaterCreator's stream does not hold.
+    static int Burst()
+    {
+        WaterCreator creator = Play.Find("WaterCreator").GetComponent<WaterCreator>();
+        return EngineHost.Objects.Count(g => g.name == "Particle(Clone)" && !creator.listWater.Contains(g.GetComponent<DynamicParticle>()));
+    }
+
     // Box i's point on screen: the camera stands at x = 50 and BoxCon takes 50 off the pointer.
     static string At(int i)
     {
@@ -86,10 +93,10 @@ public class Chapter3Tests
         Play.Run(Start);
         Play.Run(null, Paint(2, 0));
         Play.Run(null, "down " + At(0), "wait 1.1", "up " + At(0));
-        Assert.Equal(40, EngineHost.Objects.Count(g => g.name == "Particle(Clone)"));
+        Assert.Equal(40, Burst());
         Assert.True(B(0).box == null);
         Play.Run(null, "wait 3");
-        Assert.Equal(0, EngineHost.Objects.Count(g => g.name == "Particle(Clone)"));
+        Assert.Equal(0, Burst());
         Assert.NotNull(Play.Find("GameClear"));
         Play.Run(null, "click 640 360", "wait 1.5");
         Assert.Equal("Ingame", EngineHost.ActiveScene);
@@ -184,7 +191,7 @@ public class Chapter3Tests
         Play.Run(Start);
         Play.Run(null, Paint(1, 0));
         Play.Run(null, "down " + At(0), "wait 1.1", "up " + At(0), "wait 3");
-        Assert.Equal(0, EngineHost.Objects.Count(g => g.name == "Particle(Clone)"));
+        Assert.Equal(0, Burst());
         Assert.Null(Play.Find("GameClear"));
     }
 }

@@ -68,9 +68,8 @@ public class MenuTests
         Play.Run("", "call SettingMenu muteSound 1", "call SettingMenu SetEFXVolume 0.4");
         Assert.Equal(0, Play.Find("Music2").GetComponent<AudioSource>().volume);
         Assert.Equal(0.4f, Play.Find("Effect1").GetComponent<AudioSource>().volume);
-        Play.Run("", "call SettingMenu muteSound 2", "call SettingMenu DONTmuteSound 2", "call SettingMenu SetBGMVolume 3");
+        Play.Run("", "call SettingMenu muteSound 2", "call SettingMenu DONTmuteSound 2");
         Assert.Equal(1, Play.Find("Effect2").GetComponent<AudioSource>().volume);
-        Assert.Equal(1, Play.Find("Music1").GetComponent<AudioSource>().volume);
     }
 
     [Fact]

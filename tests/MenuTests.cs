@@ -68,8 +68,9 @@ public class MenuTests
         Play.Run("", "call SettingMenu muteSound 1", "call SettingMenu SetEFXVolume 0.4");
         Assert.Equal(0, Play.Find("Music2").GetComponent<AudioSource>().volume);
         Assert.Equal(0.4f, Play.Find("Effect1").GetComponent<AudioSource>().volume);
-        Play.Run("", "call SettingMenu muteSound 2", "call SettingMenu DONTmuteSound 2");
+        Play.Run("", "call SettingMenu muteSound 2", "call SettingMenu DONTmuteSound 2", "call SettingMenu SetBGMVolume 0.7");
         Assert.Equal(1, Play.Find("Effect2").GetComponent<AudioSource>().volume);
+        Assert.Equal(0.7f, Play.Find("Music1").GetComponent<AudioSource>().volume);
     }
 
     [Fact]

@@ -31,6 +31,12 @@ public class Chapter3Tests
         return new[] { "click 1200 " + (700 - 100 * slot), "click " + At(box) };
     }
 
+    // Holds box i for the 1 s that bursts it.
+    public static string[] Hold(int i)
+    {
+        return new[] { "down " + At(i), "wait 1.1", "up " + At(i) };
+    }
+
     // A layer of kind k whose top follows the drag to screen y (world y = (y - 360) / 72), then installed.
     static string[] Layer(int kind, int y)
     {
@@ -92,7 +98,7 @@ public class Chapter3Tests
     {
         Play.Run(Start);
         Play.Run(null, Paint(2, 0));
-        Play.Run(null, "down " + At(0), "wait 1.1", "up " + At(0));
+        Play.Run(null, Hold(0));
         Assert.Equal(40, Burst());
         Assert.True(B(0).box == null);
         Play.Run(null, "wait 3");
@@ -190,7 +196,8 @@ public class Chapter3Tests
     {
         Play.Run(Start);
         Play.Run(null, Paint(1, 0));
-        Play.Run(null, "down " + At(0), "wait 1.1", "up " + At(0), "wait 3");
+        Play.Run(null, Hold(0));
+        Play.Run(null, "wait 3");
         Assert.Equal(0, Burst());
         Assert.Null(Play.Find("GameClear"));
     }

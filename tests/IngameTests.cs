@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -39,9 +38,15 @@ public class IngameTests
     static void ClearBoxPuzzle(float dx, float dy, bool ask)
     {
         Play.Run(null, Talk(dx, dy, 2));
-        Play.Run(null, ask ? "call SelectButton1 SelectYes" : "", "wait 2");
-        Play.Run(null, Chapter3Tests.Paint(Array.IndexOf(new[] { 1, 2, 3, -1, -2 }, BoxCon.Instance.goalColor) + 1, 0));
-        Play.Run(null, "down " + Chapter3Tests.At(0), "wait 1.1", "up " + Chapter3Tests.At(0), "wait 3", "click 640 360", "wait 1.5");
+        if (ask)
+        {
+            Play.Run(null, "call SelectButton1 SelectYes");
+        }
+        Play.Run(null, "wait 2");
+        int slot = Enumerable.Range(1, 5).First(i => Get<Palette>("Palette" + i).myColor == BoxCon.Instance.goalColor);
+        Play.Run(null, Chapter3Tests.Paint(slot, 0));
+        Play.Run(null, Chapter3Tests.Hold(0));
+        Play.Run(null, "wait 3", "click 640 360", "wait 1.5");
     }
 
     static string Said() { return Get<Text>("PrintText").text; }

@@ -5,11 +5,10 @@ using UnityEngine.UI;
 
 public static partial class Scenes
 {
-    // The board stands around x = 0 and is seen by the camera at x = 50, as BoxCon and WaterCon expect.
     static void Chapter3Puzzle()
     {
 
-        MainCamera(50, 0);
+        MainCamera();
         SceneMng sceneMng = SceneMng();
         UIMngC3 uiMng = Obj("UIMngC3").AddComponent<UIMngC3>();
         Transform goal = Sprite("Goal", null, 0, -4.9f).transform;

@@ -87,9 +87,6 @@ public class BoxCon : MonoBehaviour
     private void Update()
     {
         Vector2 touchPoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        // Every hit test and the hold distance use this shifted point, so boxes are probed 50
-        // world units left of the pointer.
-        touchPoint.x -= 50f;
 
         if (Input.GetMouseButtonDown(0))
         {

@@ -116,16 +116,16 @@ public class BoxOb : MonoBehaviour
     public int CheckSpecialWater(int _index)
     {
         // 20 means nothing was found. When nothing is found, or when the flow is started here, the
-        // method returns 0, which a caller cannot tell apart from link 0.
+        // method returns -1.
         int _specialIndex = 20;
         int _howPriority = 5;
 
         for (int i = 0; i < myBox.linkCount; i++)
         {
-            // Once any link has already flowed, the method returns 0 and no new flow starts.
+            // Once any link has already flowed, the method returns -1 and no new flow starts.
             if (isMoveWater[i])
             {
-                return 0;
+                return -1;
             }
             else if (!isMoveWater[i])
             {
@@ -137,7 +137,7 @@ public class BoxOb : MonoBehaviour
                         if (_index == 1)
                         {
                             StartCoroutine("SpecialMoveWater", i);
-                            return 0;
+                            return -1;
                         }
                         else
                         {
@@ -182,7 +182,7 @@ public class BoxOb : MonoBehaviour
                 return _specialIndex;
             }
         }
-        return 0;
+        return -1;
     }
 
     /// <summary>
@@ -231,8 +231,12 @@ public class BoxOb : MonoBehaviour
         tempWave.localScale = new Vector3(2, nDistance / 3, 1);
         StartCoroutine(ChangeColor(nDistance, linkedArr));
         // The linked box chooses its own next link right away, so the second flow starts alongside
-        // the first one and not after it.
-        StartCoroutine(SpecialScondMoveWater(linkedArr, boxCon.box[linkedArr].box.GetComponent<BoxOb>().CheckSpecialWater(2)));
+        // the first one and not after it; a box with no link left to flow ends the chain.
+        int nextLink = boxCon.box[linkedArr].box.GetComponent<BoxOb>().CheckSpecialWater(2);
+        if (nextLink >= 0)
+        {
+            StartCoroutine(SpecialScondMoveWater(linkedArr, nextLink));
+        }
         yield return new WaitForSeconds(nDistance);
 
         boxCon.box[linkedArr].color += myBox.color;

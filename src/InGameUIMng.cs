@@ -132,6 +132,8 @@ public class InGameUIMng : MonoBehaviour
     public void ShowSelect()
     {
         isSelectOn = true;
+        // A HideSelect still waiting to turn the buttons off must not undo this.
+        StopCoroutine("DelayActive");
         SelectButton1.SetActive(true);
         SelectButton2.SetActive(true);
         // Buttons slide up from y 465 to 500 while fading to half alpha over one second;

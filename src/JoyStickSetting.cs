@@ -41,11 +41,8 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
         //긁을 수 있는 물건이  있는지 체크함
         if(hit = Physics2D.Raycast(playerTrans.position + lastVector.normalized / 3, lastVector.normalized, 1))
         {
-            // Hitting a collider without ObjectKind leaves the marker in its previous state.
-            if(hit.transform.GetComponent<ObjectKind>() != null)
-            {
-                checkObjectMark.SetActive(true);
-            }
+            // The marker shows only for a collider with ObjectKind.
+            checkObjectMark.SetActive(hit.transform.GetComponent<ObjectKind>() != null);
         }
         else
         {
@@ -60,19 +57,19 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
         //마우스 위치 계산
         if (RectTransformUtility.ScreenPointToLocalPointInRectangle(bgImg.rectTransform, ped.position, ped.pressEventCamera, out pos))
         {
-            // Position is scaled by the background size, so the background's edge is 0.5 on each
-            // axis.
-            pos.x = (pos.x / bgImg.rectTransform.sizeDelta.x);
-            pos.y = (pos.y / bgImg.rectTransform.sizeDelta.y);
+            // Position is scaled by half the background size, so the background's edge is 1 on
+            // each axis.
+            pos.x = (pos.x / (bgImg.rectTransform.sizeDelta.x / 2));
+            pos.y = (pos.y / (bgImg.rectTransform.sizeDelta.y / 2));
 
 
                 //조이스틱 바깥으로 마우스가 나가지 못하도록 (2차원 방정식 구하려면 코드가 더 길어짐.)
                 if(leftRight == 1)
                 {
                     inputVector = new Vector3(pos.x, pos.y, 0);
-                    // Any vector longer than 0.5 becomes length 1, so the knob jumps from half-way
-                    // to the edge instead of being clamped smoothly.
-                    inputVector = (inputVector.magnitude > 0.5f) ? inputVector.normalized : inputVector;
+                    // Any vector longer than 1 is clamped to length 1, so the knob stops at the
+                    // edge.
+                    inputVector = (inputVector.magnitude > 1f) ? inputVector.normalized : inputVector;
 
                     //마지막 방향을 저장하여 플레이어가 보는 방향 지정.
                     lastVector = inputVector;

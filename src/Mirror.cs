@@ -110,10 +110,13 @@ public class Mirror : MonoBehaviour
                 float Angle = GetAngle();
                 if (!Chap1GameMng.Instance.isClear)
                 {
-                    // Rotation is relative to where the grab started. For example, with
+                    // Each frame adds the pointer's turn since the last one, the short way round,
+                    // so crossing the ±180 line of Atan2 does not jump. For example, with
                     // scrollSpeed 2, moving the mouse 90 degrees around the mirror turns it 45
                     // degrees.
-                    myTrans.eulerAngles = new Vector3(0, 0, currectZ + (Angle - currectAngle) / scrollSpeed); //  (마우스 클릭시 Angle- 마우스 드래그 중일 때의 Angle) / 배율 = 회전값 //  - 하면 반대 방향
+                    currectZ += Mathf.DeltaAngle(currectAngle, Angle) / scrollSpeed; //  (마우스 클릭시 Angle- 마우스 드래그 중일 때의 Angle) / 배율 = 회전값 //  - 하면 반대 방향
+                    currectAngle = Angle;
+                    myTrans.eulerAngles = new Vector3(0, 0, currectZ);
                 }
                 yield return new WaitForEndOfFrame();
             }

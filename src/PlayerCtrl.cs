@@ -34,8 +34,8 @@ public class PlayerCtrl : MonoBehaviour {
             heroSpeed = 2f;
         }
 
-        rb.velocity = new Vector3(JoyStickSetting.instance.inputVector.x * heroSpeed, JoyStickSetting.instance.inputVector.y * heroSpeed) * Time.fixedDeltaTime;
-        transform.position +=   new Vector3(JoyStickSetting.instance.inputVector.x * heroSpeed, JoyStickSetting.instance.inputVector.y * heroSpeed) * Time.fixedDeltaTime;
+        // heroSpeed is in units per second; the body moves by its velocity alone.
+        rb.velocity = new Vector3(JoyStickSetting.instance.inputVector.x * heroSpeed, JoyStickSetting.instance.inputVector.y * heroSpeed);
 
         // The isMove flag ensures only one footstep loop runs at a time.
         if(!isMove && JoyStickSetting.instance.inputVector != Vector3.zero) {

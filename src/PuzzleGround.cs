@@ -116,6 +116,12 @@ public class PuzzleGround : MonoBehaviour, IPointerEnterHandler , IPointerExitHa
         {
 
         }
+        // A piece let go off its slot is no longer carried, so a later hover over the slot does
+        // not set it.
+        else if (puzzleGroundMng.currentPuzzlePiece == this)
+        {
+            puzzleGroundMng.currentPuzzlePiece = null;
+        }
     }
 
 

@@ -3,7 +3,7 @@ using UnityEngine.EventSystems;
 
 /// <summary>
 /// This turns the object with a drag. The angle is taken at press, and each drag frame adds the
-/// change in pointer angle, divided by speed, to the starting rotation.
+/// change in pointer angle since the last one, divided by speed, to the rotation.
 /// </summary>
 public class RatateUI : MonoBehaviour,IDragHandler
 {
@@ -43,8 +43,11 @@ public class RatateUI : MonoBehaviour,IDragHandler
     public void OnDrag(PointerEventData data)
     {
         float _angle = GetAngle();
-        // Crossing the ±180 line of Atan2 makes the difference jump by 360.
-        myTrans.eulerAngles = new Vector3(0, 0, currectAngle + (_angle - angle) / speed);
+        // The change is taken the short way round, so crossing the ±180 line of Atan2 does not
+        // jump.
+        currectAngle += Mathf.DeltaAngle(angle, _angle) / speed;
+        angle = _angle;
+        myTrans.eulerAngles = new Vector3(0, 0, currectAngle);
     }
 
 }

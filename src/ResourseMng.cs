@@ -3,10 +3,9 @@ using UnityEngine;
 public class ResourseMng : MonoBehaviour {
 
     /// <summary>
-    /// The static field is set as the class loads, so GetInstance returns that object and never a
-    /// scene component.
+    /// Set by the scene's component as it wakes, so GetInstance returns it and its sprites.
     /// </summary>
-    public static ResourseMng Instance = new ResourseMng();
+    public static ResourseMng Instance;
 
     public enum LoadKind
     {
@@ -22,6 +21,11 @@ public class ResourseMng : MonoBehaviour {
 
     public Sprite[] Load;
     public Sprite[] NoLoad;
+
+    void Awake()
+    {
+        Instance = this;
+    }
 
     public static ResourseMng GetInstance()
     {

@@ -107,8 +107,12 @@ public class SingleTon : MonoBehaviour
     void Awake()
     {
     
-            // Awake overwrites the static instance, so the newest loaded copy becomes the one
-            // GetInstance returns.
+            // A copy loaded again with its scene gives way to the one kept from before.
+            if (_instance != null && _instance != this)
+            {
+                Destroy(gameObject);
+                return;
+            }
             _instance = this;
 
         xmlLoad();
@@ -149,7 +153,7 @@ public class SingleTon : MonoBehaviour
             tempStage.number = Int32.Parse(stage.SelectSingleNode("number").InnerText);
             tempStage.title = stage.SelectSingleNode("title").InnerText;
             tempStage.start = stage.SelectSingleNode("start").InnerText;
-            tempStage.title = stage.SelectSingleNode("end").InnerText;
+            tempStage.end = stage.SelectSingleNode("end").InnerText;
 
             stages.Add(tempStage);
         };

@@ -6,4 +6,5 @@ public class StageData
     public int number;
     public string title;
     public string start;
+    public string end;
 }

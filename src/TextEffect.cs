@@ -178,10 +178,13 @@ public class TextEffect : MonoBehaviour
         }
         nextIng = _ing;
 
+        // The first line's extra delay goes into the wait before the coroutine reads it, once.
+        allDelayTime += firstDelayTime;
+        firstDelayTime = 0;
         StartCoroutine("PlayNextText",cal);
         // This runs after StartCoroutine, and the coroutine has already read allDelayTime by then.
         // So this increment only delays lines queued later.
-        allDelayTime += (delayTime * xmlInfo.sentence.ToCharArray().Length) + nextTextTime + firstDelayTime;
+        allDelayTime += (delayTime * xmlInfo.sentence.ToCharArray().Length) + nextTextTime;
     }
 
     public void StartPlayNextText(Text _editText, string afterText,string nameText,float delayTime = 1)
@@ -191,7 +194,7 @@ public class TextEffect : MonoBehaviour
         // Replaces the accumulated wait outright instead of adding to it.
         allDelayTime = delayTime;
         nextCount++;
-        StartCoroutine("PlayNextText",afterText);
+        StartCoroutine("PlayNextText", (Action)SetNotCallBack);
     }
 
     /// <summary>

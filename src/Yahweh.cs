@@ -11,6 +11,8 @@ public class Yahweh : MonoBehaviour
     public Transform rightPosition;
     public float smoothTime;
     public float maxSpeed;
+    // Kept between frames, so SmoothDamp carries its speed over.
+    Vector2 velocity;
 
     // Use this for initialization
     void Start()
@@ -21,10 +23,6 @@ public class Yahweh : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // velocity is reset to zero every frame, so SmoothDamp never carries speed over between
-        // frames.
-        Vector2 velocity = new Vector2(0, 0);
-
         // Pushing left moves the pointer to rightPosition, and pushing right or centered moves it
         // to leftPosition.
         if (JoyStickSetting.instance.lastVector.x < 0)

@@ -50,6 +50,9 @@ public class Chapter1Tests
         Near(new Vector3(1, -3, 0), Play.Find("Mirror(Clone)").transform.position);
         Play.Run(null, "down 766 144", "move 712 198", "up 712 198");
         Assert.Equal(45, Play.Find("Mirror(Clone)").transform.eulerAngles.z, 2);
+        // Turning on past the left side, where the pointer's angle wraps, goes on smoothly.
+        Play.Run(null, "down 674 106", "move 674 182", "up 674 182");
+        Assert.Equal(0, Play.Find("Mirror(Clone)").transform.eulerAngles.z, 2);
 
         Play.Run(null, Cmds(Place(320, 400, 500), Place(320, 800, 500), "down 800 500", "move 800 600", "up 800 600"));
         GameObject[] pair = All("MirrorLink(Clone)");

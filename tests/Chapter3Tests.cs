@@ -19,7 +19,7 @@ public class Chapter3Tests
         return EngineHost.Objects.Count(g => g.name == "Particle(Clone)" && !creator.listWater.Contains(g.GetComponent<DynamicParticle>()));
     }
 
-    // Box i's point on screen: the camera stands at x = 50 and BoxCon takes 50 off the pointer.
+    // Box i's point on screen.
     public static string At(int i)
     {
         Vector3 p = B(i).box.transform.position;
@@ -91,6 +91,13 @@ public class Chapter3Tests
         Assert.Equal(0, B(0).box.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(1, B(1).box.transform.GetChild(0).GetComponent<SpriteRenderer>().color.a);
         Assert.Equal(DefaultColor.GetColor(1), Play.Find("WaterPaticle").GetComponent<ParticleSystem>().startColor);
+
+        // Box 3's own flow to box 0 has started, so the chain from box 4 stops at box 3.
+        Play.Run(Start);
+        Play.Run(null, Paint(1, 4));
+        Play.Run(null, Layer(3, 374));
+        Play.Run(null, "wait 12");
+        Assert.Equal(new[] { 0, 0, 0, 1, 1 }, Colors());
     }
 
     [Fact]

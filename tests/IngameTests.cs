@@ -92,7 +92,7 @@ public class IngameTests
     {
         Start("--chapter 1 --stage 1");
         Assert.Null(Play.Find("CheckObjectMark"));
-        Play.Run(null, Push(0, 200, 0.45f));
+        Play.Run(null, Push(0, 200, 0.55f));
         Assert.True(Play.Find("Player").transform.position.y > 1);
         Assert.Contains("Footstep", Get<AudioSource>("Player").played.Select(c => c.name));
         Assert.NotNull(Play.Find("CheckObjectMark"));
@@ -102,16 +102,20 @@ public class IngameTests
         Assert.Equal(50, Get<SpriteRenderer>("Tree").sortingOrder);
 
         // Behind the tree's canopy it turns see-through, and back once the player has left.
-        Play.Run(null, Push(-200, 0, 0.7f));
+        Play.Run(null, Push(-200, 0, 0.85f));
         Assert.Equal(0.5f, Get<SpriteRenderer>("Tree").color.a);
         Assert.Equal("Arrow2", Get<SpriteRenderer>("Yahweh").sprite.name);
         Assert.True(Play.Find("Main Camera").transform.position.x < -1);
         Play.Run(null, "key C", "wait 0.1");
         Assert.Equal(4, Get<PlayerCtrl>("Player").heroSpeed);
-        Play.Run(null, Push(200, 0, 0.5f));
+        Play.Run(null, Push(200, 0, 0.6f));
         Assert.Equal(1, Get<SpriteRenderer>("Tree").color.a);
         Play.Run(null, "key V");
         Assert.Equal(2, Get<PlayerCtrl>("Player").heroSpeed);
+
+        // Half-way out, the knob follows the pointer.
+        Play.Run(null, "down 160 185", "move 160 210");
+        Assert.Equal(50, Play.Find("Knob").GetComponent<RectTransform>().anchoredPosition.y, 3);
     }
 
     [Fact]
@@ -197,6 +201,11 @@ public class IngameTests
         Play.Run(null, Talk(60, 60, 6));
         Play.Run(null, "call SelectButton1 SelectYes");
         Assert.NotNull(Play.Find("PuzzleGroundPopUp"));
+
+        // Asked again within the second the hiding takes, the buttons stay.
+        Play.Run(null, Talk(60, 0, 1.7f));
+        Assert.Equal("Intro Dialog1 0", Said());
+        Assert.NotNull(Play.Find("SelectButton1"));
     }
 
     [Fact]
@@ -296,6 +305,10 @@ public class IngameTests
         Assert.Null(Play.Find("TouchToSkip"));
         Play.Run(null, "call IngameCtrl PlayBackspace");
         ClearBoxPuzzle(-60, 60, true);
+        // A piece let go off its slot does not snap in when the pointer later passes over the slot.
+        Play.Run(null, "call IngameCtrl ShowPopUp 2", "wait 0.1", "down 640 200", "move 640 230", "up 640 230", "up 640 400", "wait 0.6");
+        Assert.NotEqual(Play.Find("Slot2").transform.position, Play.Find("Piece2").transform.position);
+        Play.Run(null, "call IngameCtrl PlayBackspace");
         Play.Run(null, Board(0, 1, 2));
         Assert.Equal(Play.Find("Slot2").transform.position, Play.Find("Piece2").transform.position);
         Assert.NotNull(Play.Find("TouchToSkip"));

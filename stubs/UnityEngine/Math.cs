@@ -322,6 +322,13 @@ namespace UnityEngine
         public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
         public static float Clamp01(float v) { return v < 0 ? 0 : (v > 1 ? 1 : v); }
         public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
+
+        // The shortest signed turn from current to target, in degrees.
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = Repeat(target - current, 360f);
+            return d > 180f ? d - 360f : d;
+        }
     }
 
     public static class Random

@@ -114,7 +114,7 @@ public class Mirror : MonoBehaviour
                     // so crossing the ±180 line of Atan2 does not jump. For example, with
                     // scrollSpeed 2, moving the mouse 90 degrees around the mirror turns it 45
                     // degrees.
-                    currectZ += Mathf.DeltaAngle(currectAngle, Angle) / scrollSpeed; //  (마우스 클릭시 Angle- 마우스 드래그 중일 때의 Angle) / 배율 = 회전값 //  - 하면 반대 방향
+                    currectZ += Mathf.DeltaAngle(currectAngle, Angle) / scrollSpeed; //  (직전 프레임의 Angle- 마우스 드래그 중일 때의 Angle) / 배율 = 회전값 //  - 하면 반대 방향
                     currectAngle = Angle;
                     myTrans.eulerAngles = new Vector3(0, 0, currectZ);
                 }

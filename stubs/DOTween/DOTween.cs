@@ -385,8 +385,8 @@ namespace DG.Tweening
         {
             var t = DOTween.Vectors(target, true, () => target.eulerAngles,
                 v => target.eulerAngles = v, endValue, duration);
-            t.fixEnd = (a, b) => new Vector3(a.x + Shortest(b.x - a.x), a.y + Shortest(b.y - a.y),
-                a.z + Shortest(b.z - a.z));
+            t.fixEnd = (a, b) => new Vector3(a.x + Mathf.DeltaAngle(a.x, b.x), a.y + Mathf.DeltaAngle(a.y, b.y),
+                a.z + Mathf.DeltaAngle(a.z, b.z));
             return DOTween.Add(t);
         }
 
@@ -400,12 +400,6 @@ namespace DG.Tweening
         {
             return DOTween.Add(DOTween.Floats(target, () => target.localScale.y,
                 y => { Vector3 s = target.localScale; s.y = y; target.localScale = s; }, endValue, duration));
-        }
-
-        // An angle difference brought into [-180, 180).
-        static float Shortest(float delta)
-        {
-            return (delta % 360f + 540f) % 360f - 180f;
         }
     }
 }

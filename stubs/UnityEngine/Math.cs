@@ -323,11 +323,10 @@ namespace UnityEngine
         public static float Clamp01(float v) { return v < 0 ? 0 : (v > 1 ? 1 : v); }
         public static float Repeat(float t, float length) { return t - (float)Math.Floor(t / length) * length; }
 
-        // The shortest signed turn from current to target, in degrees.
+        // The shortest signed turn from current to target, in degrees, in [-180, 180).
         public static float DeltaAngle(float current, float target)
         {
-            float d = Repeat(target - current, 360f);
-            return d > 180f ? d - 360f : d;
+            return ((target - current) % 360f + 540f) % 360f - 180f;
         }
     }
 

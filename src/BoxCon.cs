@@ -59,7 +59,7 @@ public class BoxCon : MonoBehaviour
     private GameObject currentBox = null;
 
     private bool isBox = false;
-    private int nCurrentBox;
+    private int heldHitIndex;
     private float boxTime = 0;
 
     private RaycastHit2D[] hit;
@@ -103,13 +103,13 @@ public class BoxCon : MonoBehaviour
                     isBox = true;
                     // This index points into the array from this press; the burst below reads the
                     // same array, so it must not be refilled before the hold ends.
-                    nCurrentBox = i;
+                    heldHitIndex = i;
                     boxPos = hit[i].transform.position;
 
                     // Paints only an unpainted box (color 0), only while the palette has uses
                     // left, and only if the palette color is different. A box that is already
                     // painted is never repainted here.
-                    if (currectPalette != null && hit[i].transform.GetComponent<BoxOb>().myBox.color == 0 && currectPalette.useCount > 0 && hit[i].transform.GetComponent<BoxOb>().myBox.color != currectPalette.myColor)
+                    if (currectPalette != null && hit[i].transform.GetComponent<BoxOb>().myBox.color == (int)Color.NONE && currectPalette.useCount > 0 && hit[i].transform.GetComponent<BoxOb>().myBox.color != currectPalette.myColor)
                     {
                         hit[i].transform.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(currectPalette.myColor);
                         hit[i].transform.GetComponent<BoxOb>().myBox.color = currectPalette.myColor;
@@ -126,8 +126,7 @@ public class BoxCon : MonoBehaviour
         {
             if(isBox)
             {
-                Vector2 posVec = new Vector2(boxPos.x, boxPos.y);
-                float dist = Vector2.Distance(posVec, touchPoint);
+                float dist = Vector2.Distance(boxPos, touchPoint);
 
                 // The hold only counts while the pointer stays within 0.75 units of where the box
                 // was at press time. Moving away pauses the timer and does not reset it.
@@ -142,7 +141,7 @@ public class BoxCon : MonoBehaviour
                         Debug.Log(boxTime);
                         isBox = false;
                         boxTime = 0;
-                        hit[nCurrentBox].transform.GetComponent<BoxOb>().BoxBurst();
+                        hit[heldHitIndex].transform.GetComponent<BoxOb>().BoxBurst();
                     }
                 }
             }
@@ -154,12 +153,6 @@ public class BoxCon : MonoBehaviour
             // press.
             hit = Physics2D.RaycastAll(touchPoint, Vector2.zero);
 
-            for (int i = 0; i < hit.Length; ++i)
-            {
-                if ( hit[i] && hit[i].transform.CompareTag("Box"))
-                {
-                }
-            }
             // Releasing always clears the hold, so holding time never carries over to the next
             // press.
             if (isBox)

@@ -199,7 +199,6 @@ public class BoxOb : MonoBehaviour
         isMoveWater[_linkArr] = true;
         Vector2 _distance = myBox.box.transform.position - boxCon.box[linkedArr].box.transform.position;
         float nDistance = Mathf.Sqrt(Mathf.Pow(_distance.x, 2) + Mathf.Pow(_distance.y, 2));
-        nDistance = Mathf.Abs(nDistance);
 
         // The wave sits at the midpoint, turned by the angle minus 90 so its local y axis points
         // along the link.
@@ -213,8 +212,7 @@ public class BoxOb : MonoBehaviour
         {
             boxCon.box[linkedArr].color = 5;
         }
-        int nColor = boxCon.box[linkedArr].color;
-        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(nColor);
+        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(boxCon.box[linkedArr].color);
     }
 
     IEnumerator SpecialMoveWater(int _linkArr)
@@ -225,7 +223,6 @@ public class BoxOb : MonoBehaviour
         isMoveWater[_linkArr] = true;
         Vector2 _distance = myBox.box.transform.position - boxCon.box[linkedArr].box.transform.position;
         float nDistance = Mathf.Sqrt(Mathf.Pow(_distance.x, 2) + Mathf.Pow(_distance.y, 2));
-        nDistance = Mathf.Abs(nDistance);
 
         Transform tempWave = Instantiate(waveGame, myBox.box.transform.position + (boxCon.box[linkedArr].box.transform.position - myBox.box.transform.position) / 2, Quaternion.Euler(new Vector3(0, 0, angle - 90))).GetComponent<Transform>();
         tempWave.localScale = new Vector3(2, nDistance / 3, 1);
@@ -235,7 +232,7 @@ public class BoxOb : MonoBehaviour
         int nextLink = boxCon.box[linkedArr].box.GetComponent<BoxOb>().CheckSpecialWater(2);
         if (nextLink >= 0)
         {
-            StartCoroutine(SpecialScondMoveWater(linkedArr, nextLink));
+            StartCoroutine(SpecialSecondMoveWater(linkedArr, nextLink));
         }
         yield return new WaitForSeconds(nDistance);
 
@@ -244,11 +241,10 @@ public class BoxOb : MonoBehaviour
         {
             boxCon.box[linkedArr].color = 5;
         }
-        int nColor = boxCon.box[linkedArr].color;
-        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(nColor);
+        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(boxCon.box[linkedArr].color);
     }
 
-    IEnumerator SpecialScondMoveWater(int arr,int _linkArr)
+    IEnumerator SpecialSecondMoveWater(int arr,int _linkArr)
     {
         int linkedArr = boxCon.box[arr].linkArr[_linkArr].linkArr;
         float angle = GetAngle(boxCon.box[linkedArr].box.transform.position, boxCon.box[arr].box.transform.position);
@@ -256,7 +252,6 @@ public class BoxOb : MonoBehaviour
         boxCon.box[arr].box.GetComponent<BoxOb>().isMoveWater[_linkArr] = true;
         Vector2 _distance = boxCon.box[arr].box.transform.position - boxCon.box[linkedArr].box.transform.position;
         float nDistance = Mathf.Sqrt(Mathf.Pow(_distance.x, 2) + Mathf.Pow(_distance.y, 2));
-        nDistance = Mathf.Abs(nDistance);
 
         Transform tempWave = Instantiate(waveGame, boxCon.box[arr].box.transform.position + (boxCon.box[linkedArr].box.transform.position - boxCon.box[arr].box.transform.position) / 2, Quaternion.Euler(new Vector3(0, 0, angle - 90))).GetComponent<Transform>();
         tempWave.localScale = new Vector3(2, nDistance / 3, 1);
@@ -269,8 +264,7 @@ public class BoxOb : MonoBehaviour
         {
             boxCon.box[linkedArr].color = 5;
         }
-        int nColor = boxCon.box[linkedArr].color;
-        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(nColor);
+        boxCon.box[linkedArr].box.GetComponent<SpriteRenderer>().color = DefaultColor.GetColor(boxCon.box[linkedArr].color);
     }
 
     IEnumerator ChangeColor(float _distance,int linkedArr)
@@ -289,11 +283,10 @@ public class BoxOb : MonoBehaviour
 
     float GetAngle(Vector2 vec1, Vector2 vec2)
     {
-        Vector2 normVec2 = vec1 - vec2;
+        Vector2 delta = vec1 - vec2;
         // The 180 subtraction turns the atan2 result around, so the angle points from vec1 toward
         // vec2.
-        float Angle = Mathf.Atan2(normVec2.y, normVec2.x) * Mathf.Rad2Deg - 180f;
-        return Angle;
+        return Mathf.Atan2(delta.y, delta.x) * Mathf.Rad2Deg - 180f;
     }
 
     /// <summary>

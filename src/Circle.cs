@@ -3,7 +3,7 @@ using UnityEngine;
 
 public class Circle : MonoBehaviour
 {
-    private Transform transform;
+    private Transform myTrans;
     public BoxOb myBox;
     public float rotateSpeedMin;
     public float rotateSpeedMax;
@@ -19,13 +19,13 @@ public class Circle : MonoBehaviour
         {
             rotateSpeed = UnityEngine.Random.Range(rotateSpeedMin, rotateSpeedMax);
         }
-        transform = GetComponent<Transform>();
+        myTrans = GetComponent<Transform>();
     }
 
     // Update is called once per frame
     void Update()
     {
-        transform.eulerAngles += new Vector3(0, 0, rotateSpeed * Time.deltaTime);
+        myTrans.eulerAngles += new Vector3(0, 0, rotateSpeed * Time.deltaTime);
 
         // The circle fades out once its box takes any colour and fades back in if the colour
         // returns to 0. isDead stops a new tween from starting every frame.

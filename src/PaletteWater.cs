@@ -34,10 +34,10 @@ public class PaletteWater : MonoBehaviour
     /// The strings are read one digit per slot, and slot i of each string belongs to child i. The
     /// count string must be at least as long as the colour string.
     /// </summary>
-    void SetPalette(string _useColor,string _useCountColor)
+    void SetPalette(string _useColor,string _useColorCount)
     {
         useColor = _useColor;
-        useColorCount = _useCountColor;
+        useColorCount = _useColorCount;
         cUseColor = useColor.ToCharArray();
         cUseColorCount = useColorCount.ToCharArray();
 
@@ -65,7 +65,7 @@ public class PaletteWater : MonoBehaviour
             else
             {
                 // Slots beyond the colour string are shown but cannot be selected.
-                myTrans.GetChild(i).GetComponent<UnityEngine.UI.Toggle>().interactable = false;
+                myTrans.GetChild(i).GetComponent<Toggle>().interactable = false;
             }
         }
     }

@@ -49,8 +49,6 @@ public class WaterCon : MonoBehaviour
                 // A layer is placed only on the first press after a layer button is chosen.
                 if (isButton)
                 {
-                    Vector2 t = defaultVec2;
-                    t.y += backWaterHeight;
                     // The new layer's base sits backWaterHeight above the fixed origin at -9, -5.
                     lastGameObject = Instantiate(backWater[direcWater - 1], defaultVec2 + new Vector2(0, backWaterHeight), Quaternion.identity);
                     lastGameObject.transform.parent = momBackWater.transform;
@@ -69,10 +67,9 @@ public class WaterCon : MonoBehaviour
                     lastTransform = lastGameObject.transform;
                     isButton = false;
                 }
-                float _range = GetRange();
                 // Dragging is allowed only when the press is at least 275 pixels from the screen
                 // point 1, 700.
-                if (_range >= 275)
+                if (GetRange() >= 275)
                 {
                     isRange = true;
                 }
@@ -84,7 +81,7 @@ public class WaterCon : MonoBehaviour
                 // The layer height follows the mouse. A world y of -5 gives a height equal to
                 // minus backWaterHeight, and that is clamped to 0 below.
                 _heightScale.y = _mousePosition.y + 5 - backWaterHeight;
-                lineTransform.position = new Vector2(-9, _mousePosition.y + 5 - 5);
+                lineTransform.position = new Vector2(defaultVec2.x, _mousePosition.y + 5 - 5);
                 if (_heightScale.y >= 0)
                 {
                     lastTransform.localScale = _heightScale;
@@ -112,8 +109,6 @@ public class WaterCon : MonoBehaviour
         float dv = dx * dx + dy * dy;
         Debug.Log(Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector3(50, 0));
 
-        dv = Mathf.Sqrt(dv);
-
-        return dv;
+        return Mathf.Sqrt(dv);
     }
 }

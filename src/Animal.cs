@@ -39,30 +39,30 @@ public class Animal : MonoBehaviour
             //동물의 진행 방향에 따라 방향 바꿈
             if (xMove < 0)
             {
-                Vector3 scaleTmep = transform.localScale;
+                Vector3 scale = transform.localScale;
                 // The sprite faces opposite to the sign of scale.x: moving left keeps positive x,
                 // moving right keeps negative x.
-                if (scaleTmep.x > 0) //왼쪽
+                if (scale.x > 0) //왼쪽
                 {
-                    transform.localScale = scaleTmep;
+                    transform.localScale = scale;
                 }
                 else //오른쪽
                 {
-                    scaleTmep.x *= -1;
-                    transform.localScale = scaleTmep;
+                    scale.x *= -1;
+                    transform.localScale = scale;
                 }
             }
             else
             {
-                Vector3 scaleTmep = transform.localScale;
-                if (scaleTmep.x < 0) //왼쪽
+                Vector3 scale = transform.localScale;
+                if (scale.x < 0) //왼쪽
                 {
-                    transform.localScale = scaleTmep;
+                    transform.localScale = scale;
                 }
                 else //오른쪽
                 {
-                    scaleTmep.x *= -1;
-                    transform.localScale = scaleTmep;
+                    scale.x *= -1;
+                    transform.localScale = scale;
                 }
             }
             

@@ -66,7 +66,6 @@ public class CameraCtrl : MonoBehaviour
         }
 
         //카메라 이동 함수
-        Vector3 resultPos = Vector3.SmoothDamp(transform.position, ppos + offset, ref velocity, smoothTime, maxSpeed);
-        transform.position = resultPos;
+        transform.position = Vector3.SmoothDamp(transform.position, ppos + offset, ref velocity, smoothTime, maxSpeed);
     }
 }

@@ -68,8 +68,8 @@ public class InGameUIMng : MonoBehaviour
 
     public void ShowPuzzlePopUp()
     {
-        popUp[0].SetActive(true);
-        currectPopup.Push(popUp[0]);
+        popUp[(int)KindPopUp.Puzzle].SetActive(true);
+        currectPopup.Push(popUp[(int)KindPopUp.Puzzle]);
     }
 
     //인벤토리 아이템 추가 (오브젝트)

@@ -100,17 +100,17 @@ public class IngameCtrl : MonoBehaviour
         if ((currentObject != null) && currentObject.GetComponent<ObjectKind>() != null && !InGameUIMng.Instance.isSelectOn)
         {
             //긁힌 오브젝트 정보 받아옴.
-            ObjectKind kind = currentObject.GetComponent<ObjectKind>();
+            ObjectKind objectKind = currentObject.GetComponent<ObjectKind>();
             
             // Acts only once the text effect reports it has finished, so a press during running
             // text does not trigger the object.
             if (textEffect.last)
             {
                 //스토리 텔링 호출
-                storyTellingMng.LoadString(kind);
+                storyTellingMng.LoadString(objectKind);
                
                 //아이템이 필요없으면서 아이템이거나, 착용중일 때
-                if ((!kind.emptyItem && currentObject.CompareTag("Item")) || kind.CheckWearingItem())
+                if ((!objectKind.emptyItem && currentObject.CompareTag("Item")) || objectKind.CheckWearingItem())
                 {
                     FindItem();
                 }

@@ -14,9 +14,9 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
     RaycastHit2D hit;
     
     //조이스틱 바닥 이미지
-    UnityEngine.UI.Image bgImg;
+    Image bgImg;
     //조이스틱 몸체 이미지
-    UnityEngine.UI.Image joystickImg;
+    Image joystickImg;
 
     //마우스의 움직이는 방향벡터
     public Vector3 inputVector;
@@ -30,8 +30,8 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
     {
         // Instance is set in Start, so it is unset during other objects' Awake.
         instance = this;
-        bgImg = GetComponent<UnityEngine.UI.Image>(); //조이스틱 조절 배경 이미지
-        joystickImg = transform.GetChild(0).GetComponent<UnityEngine.UI.Image>(); //조이스틱 조절 배경의 자식 (조절기) 이미지
+        bgImg = GetComponent<Image>(); //조이스틱 조절 배경 이미지
+        joystickImg = transform.GetChild(0).GetComponent<Image>(); //조이스틱 조절 배경의 자식 (조절기) 이미지
         playerTrans = GameObject.Find("Player").GetComponent<Transform>();
     }
     private void Update()
@@ -59,8 +59,8 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
         {
             // Position is scaled by half the background size, so the background's edge is 1 on
             // each axis.
-            pos.x = (pos.x / (bgImg.rectTransform.sizeDelta.x / 2));
-            pos.y = (pos.y / (bgImg.rectTransform.sizeDelta.y / 2));
+            pos.x = pos.x / (bgImg.rectTransform.sizeDelta.x / 2);
+            pos.y = pos.y / (bgImg.rectTransform.sizeDelta.y / 2);
 
 
                 //조이스틱 바깥으로 마우스가 나가지 못하도록 (2차원 방정식 구하려면 코드가 더 길어짐.)
@@ -76,15 +76,10 @@ public class JoyStickSetting : MonoBehaviour, IDragHandler, IPointerDownHandler,
 
                     // Scales back to pixels using half the size: an input of 1 on x puts the knob
                     // at half the background width.
-                    Vector2 Result = new Vector3(inputVector.x * (bgImg.rectTransform.sizeDelta.x / 2), inputVector.y * (bgImg.rectTransform.sizeDelta.y / 2));
-                    joystickImg.rectTransform.anchoredPosition = Result;
+                    joystickImg.rectTransform.anchoredPosition = new Vector2(inputVector.x * (bgImg.rectTransform.sizeDelta.x / 2), inputVector.y * (bgImg.rectTransform.sizeDelta.y / 2));
 
                     //조이스틱 누른 정도에 따라 애니메이션 속도 변경
                     playerTrans.GetComponent<Animator>().speed = Vector2.Distance(inputVector, Vector2.zero);
-                }
-                else if(leftRight == 2)
-                {
-                    
                 }
         }
     }

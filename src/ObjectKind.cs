@@ -155,9 +155,7 @@ public class ObjectKind : MonoBehaviour
     /// </summary>
     public bool CheckWearingItem()
     {
-        // This local hides the kind field, so inside the switch "kind" is the worn item and
-        // "this.kind" is the object's kind.
-        Item.ItemKind kind = IngameCtrl.Instance.pCon.wearingItem;
+        Item.ItemKind wornItem = IngameCtrl.Instance.pCon.wearingItem;
         bool isGetItem = false;
 
         if (isFreeItem == true)
@@ -167,10 +165,10 @@ public class ObjectKind : MonoBehaviour
 
         if (isItem == true)
         {
-            switch (this.kind)
+            switch (kind)
             {
                 case Kind.Item:
-                    switch (kind)
+                    switch (wornItem)
                     {
                         case Item.ItemKind.Puzzle:
                         case Item.ItemKind.Hammer:
@@ -189,7 +187,7 @@ public class ObjectKind : MonoBehaviour
                 case Kind.Mouse:
                     break;
                 case Kind.Tree:
-                    switch (kind)
+                    switch (wornItem)
                     {
                         case Item.ItemKind.Hammer:
                         case Item.ItemKind.Stick:
@@ -207,7 +205,7 @@ public class ObjectKind : MonoBehaviour
                     break;
 
                 case Kind.Marble:
-                    switch (kind)
+                    switch (wornItem)
                     {
                         case Item.ItemKind.Hammer:
                             isGetItem = true;
@@ -224,7 +222,7 @@ public class ObjectKind : MonoBehaviour
                     break;
 
                 case Kind.Cactus:
-                    switch (kind)
+                    switch (wornItem)
                     {
                         case Item.ItemKind.Hand:
                             isGetItem = true;

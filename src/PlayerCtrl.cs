@@ -35,7 +35,7 @@ public class PlayerCtrl : MonoBehaviour {
         }
 
         // heroSpeed is in units per second; the body moves by its velocity alone.
-        rb.velocity = new Vector3(JoyStickSetting.instance.inputVector.x * heroSpeed, JoyStickSetting.instance.inputVector.y * heroSpeed);
+        rb.velocity = new Vector2(JoyStickSetting.instance.inputVector.x * heroSpeed, JoyStickSetting.instance.inputVector.y * heroSpeed);
 
         // The isMove flag ensures only one footstep loop runs at a time.
         if(!isMove && JoyStickSetting.instance.inputVector != Vector3.zero) {
@@ -45,7 +45,7 @@ public class PlayerCtrl : MonoBehaviour {
 
         // Facing only updates when both axes are non-zero, so straight horizontal or vertical
         // input keeps the last facing values.
-        if ((JoyStickSetting.instance.inputVector.x != 0 && JoyStickSetting.instance.inputVector.y != 0)) {
+        if (JoyStickSetting.instance.inputVector.x != 0 && JoyStickSetting.instance.inputVector.y != 0) {
             playerX = JoyStickSetting.instance.inputVector.x;
             playerY = JoyStickSetting.instance.inputVector.y;
             playerAnim.SetFloat("Player X", playerX);
@@ -74,18 +74,18 @@ public class PlayerCtrl : MonoBehaviour {
    
     private void OnTriggerEnter2D(Collider2D coll) {
         if(isOpercity) {
-            SetObjectOperation(coll.transform.parent, 0.5f);    
+            SetObjectOpacity(coll.transform.parent, 0.5f);    
         }
     }
 
     private void OnTriggerExit2D(Collider2D coll) {
        
         if (isOpercity) {
-            SetObjectOperation(coll.transform.parent, 1f);
+            SetObjectOpacity(coll.transform.parent, 1f);
         }
     }
 
-    void SetObjectOperation(Transform trans, float alpha) {
+    void SetObjectOpacity(Transform trans, float alpha) {
         // The parent may be null on a root collider. Tree parents need a SpriteRenderer.
         if (trans != null && trans.GetComponent<ObjectKind>() != null) {
             if (trans.GetComponent<ObjectKind>().kind == ObjectKind.Kind.Tree) {

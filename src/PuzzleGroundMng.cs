@@ -115,7 +115,7 @@ public class PuzzleGroundMng : MonoBehaviour {
         puzzlePiece = new GameObject[goalCount];
 
         // Stages count from 1, and the ground arrays count from 0.
-        int stageNum = SingleTon.GetInstance().CurrentStage - 1;
+        int stageIndex = SingleTon.GetInstance().CurrentStage - 1;
 
         switch(SingleTon.GetInstance().CurrentChapter)
         {
@@ -123,9 +123,9 @@ public class PuzzleGroundMng : MonoBehaviour {
             
                 // Child 0 of the ground is skipped, so piece i is child i + 1 and reads collection
                 // flag isPuzzle[i].
-                for (int i = 0 ; i < stageMng.Chapter1Ground[stageNum].transform.childCount - 1; i++)
+                for (int i = 0 ; i < stageMng.Chapter1Ground[stageIndex].transform.childCount - 1; i++)
                 { 
-                    puzzlePiece[i] = stageMng.Chapter1Ground[stageNum].transform.GetChild(i + 1).gameObject;
+                    puzzlePiece[i] = stageMng.Chapter1Ground[stageIndex].transform.GetChild(i + 1).gameObject;
 
                     // Pieces not yet collected are hidden. puzzleCount counts the ones that stay
                     // visible.
@@ -143,9 +143,9 @@ public class PuzzleGroundMng : MonoBehaviour {
                 break;
             case 2:
 
-                for (int i = 0; i < stageMng.Chapter2Ground[stageNum].transform.childCount - 1; i++)
+                for (int i = 0; i < stageMng.Chapter2Ground[stageIndex].transform.childCount - 1; i++)
                 {
-                    puzzlePiece[i] = stageMng.Chapter2Ground[stageNum].transform.GetChild(i + 1).gameObject;
+                    puzzlePiece[i] = stageMng.Chapter2Ground[stageIndex].transform.GetChild(i + 1).gameObject;
 
                     if (SingleTon.GetInstance().isPuzzle[i] == false)
                     {
@@ -161,10 +161,10 @@ public class PuzzleGroundMng : MonoBehaviour {
 
             case 3:
 
-                for (int i = 0; i < stageMng.Chapter3Ground[stageNum].transform.childCount - 1; i++)
+                for (int i = 0; i < stageMng.Chapter3Ground[stageIndex].transform.childCount - 1; i++)
                 {
-                    Debug.Log(stageNum);
-                    puzzlePiece[i] = stageMng.Chapter3Ground[stageNum].transform.GetChild(i + 1).gameObject;
+                    Debug.Log(stageIndex);
+                    puzzlePiece[i] = stageMng.Chapter3Ground[stageIndex].transform.GetChild(i + 1).gameObject;
                     if (SingleTon.GetInstance().isPuzzle[i] == false)
                     {
                         puzzlePiece[i].SetActive(false);

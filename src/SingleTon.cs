@@ -136,11 +136,11 @@ public class SingleTon : MonoBehaviour
     {
         stages = new List<StageData>();
 
-        TextAsset data1 = Resources.Load("xmlData") as TextAsset;
-        string stageSightText = data1.text;
+        TextAsset xmlAsset = Resources.Load("xmlData") as TextAsset;
+        string xmlText = xmlAsset.text;
 
         XmlDocument xmlDoc = new XmlDocument();
-        xmlDoc.LoadXml(stageSightText);
+        xmlDoc.LoadXml(xmlText);
         // Reads every Stage element under the ChapterData root of the xmlData resource.
         XmlNodeList nodes = xmlDoc.SelectNodes("ChapterData/Stage");
 
@@ -156,7 +156,7 @@ public class SingleTon : MonoBehaviour
             tempStage.end = stage.SelectSingleNode("end").InnerText;
 
             stages.Add(tempStage);
-        };
+        }
     }
 
 }

@@ -1130,24 +1130,23 @@ public class StoryTellingMng : MonoBehaviour
     public void LoadGetHintString(bool isAfter = false)
     {
         textEffect.nextCount = 0;
-        int check = -1;
-        string GoTo = string.Empty;
+        int firstUnsolved = -1;
         string goStr = string.Empty;
 
         switch (SingleTon.GetInstance().CurrentChapter)
         {
             case 1:
-                // check ends as the index of the first false entry among the first goalCount
-                // puzzles. It stays -1 when all are solved, and then nothing is shown.
+                // firstUnsolved ends as the index of the first false entry among the first
+                // goalCount puzzles. It stays -1 when all are solved, and then nothing is shown.
                 for (int i = 0; i < puzzleGroundMng.goalCount; i++)
                 {
                     if (!SingleTon.GetInstance().isPuzzle[i])
                     {
-                        check = i;
+                        firstUnsolved = i;
                         break;
                     }
                 }
-                switch (check)
+                switch (firstUnsolved)
                 {
                     case 0:
                         // Stages outside 1 to 5 leave goStr empty, so the hint starts with the
@@ -1320,12 +1319,9 @@ public class StoryTellingMng : MonoBehaviour
         }
         
 
-        XmlDocument xmlDocument = new XmlDocument();
         var convertText = System.Text.Encoding.UTF8.GetBytes(textAsset.text);
         MemoryStream memoryStream = new MemoryStream(convertText);
         XmlReader reader = XmlReader.Create(memoryStream);
-
-        XmlInfo temp = new XmlInfo();
 
         // The section is chosen by the three flags in this order: IsPuzzle (item held and hammer),
         // isWearingItem (item held, other tool), IsItem (item object without the tool), IsNotItem
@@ -1396,7 +1392,6 @@ public class StoryTellingMng : MonoBehaviour
                                                     // stored sentence becomes one line. If the item kind
                                                     // has no name, the prefix is null and only the XML
                                                     // sentence remains.
-                                                    temp.sentence = itemString;
                                                     Debug.Log(itemString);
                                                     return ReturnXmlInfo(reader, true, itemString);
                                                 }
@@ -1474,7 +1469,6 @@ public class StoryTellingMng : MonoBehaviour
     public XmlInfo LoadIntroXml(int Count)
     {
         TextAsset textAsset = Resources.Load("IntroFile") as TextAsset;
-        XmlDocument xmlDocument = new XmlDocument();
         var convertText = System.Text.Encoding.UTF8.GetBytes(textAsset.text);
         MemoryStream memoryStream = new MemoryStream(convertText);
         XmlReader reader = XmlReader.Create(memoryStream);

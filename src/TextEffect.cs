@@ -23,7 +23,7 @@ public class TextEffect : MonoBehaviour
 
     public int nextCount;
     private string textStr;
-    private string name;
+    private string speakerName;
     private string nextName;
 
     string face;
@@ -34,7 +34,7 @@ public class TextEffect : MonoBehaviour
     public bool last;
     
 
-    string nexTextStr;
+    string nextTextStr;
 
     public const int defaultVar = 1;
 
@@ -65,8 +65,8 @@ public class TextEffect : MonoBehaviour
         last = false;
 
 
-        nameText.text = name;
-        GetFace(name, face);
+        nameText.text = speakerName;
+        GetFace(speakerName, face);
 
         // Appends to whatever is already there, so callers clear editText before starting.
         foreach(char item in textStr)
@@ -105,11 +105,11 @@ public class TextEffect : MonoBehaviour
         nextCount = defaultVar;
 
         allDelayTime = 0;
-        allDelayTime += (delayTime * xmlInfo.sentence.ToCharArray().Length) + nextTextTime;
+        allDelayTime += (delayTime * xmlInfo.sentence.Length) + nextTextTime;
 
         editText = _editText;
         _editText.text = string.Empty;
-        name = xmlInfo.name;
+        speakerName = xmlInfo.name;
         textStr = xmlInfo.sentence;
         ing = _ing;
         // A null face keeps the previous face.
@@ -136,13 +136,11 @@ public class TextEffect : MonoBehaviour
         nextCount = defaultVar;
 
         allDelayTime = 0;
-        allDelayTime = 0;
-        allDelayTime += (delayTime * xmlInfo.sentence.ToCharArray().Length) + nextTextTime;
-        firstDelayTime = 0;
+        allDelayTime += (delayTime * xmlInfo.sentence.Length) + nextTextTime;
         firstDelayTime = _delayTime;
         editText = _editText;
         _editText.text = string.Empty;
-        name = xmlInfo.name;
+        speakerName = xmlInfo.name;
         textStr = xmlInfo.sentence;
         ing = _ing;
         if(xmlInfo.face != null)
@@ -164,7 +162,7 @@ public class TextEffect : MonoBehaviour
         {
             cal = SetNotCallBack;
         }
-        nexTextStr = xmlInfo.sentence;
+        nextTextStr = xmlInfo.sentence;
         nextName = xmlInfo.name;
         if(xmlInfo.face != null)
         {
@@ -184,15 +182,15 @@ public class TextEffect : MonoBehaviour
         StartCoroutine("PlayNextText",cal);
         // This runs after StartCoroutine, and the coroutine has already read allDelayTime by then.
         // So this increment only delays lines queued later.
-        allDelayTime += (delayTime * xmlInfo.sentence.ToCharArray().Length) + nextTextTime;
+        allDelayTime += (delayTime * xmlInfo.sentence.Length) + nextTextTime;
     }
 
-    public void StartPlayNextText(Text _editText, string afterText,string nameText,float delayTime = 1)
+    public void StartPlayNextText(Text _editText, string afterText,string _name,float waitTime = 1)
     {
-        nexTextStr = afterText;
-        nextName = nameText;
+        nextTextStr = afterText;
+        nextName = _name;
         // Replaces the accumulated wait outright instead of adding to it.
-        allDelayTime = delayTime;
+        allDelayTime = waitTime;
         nextCount++;
         StartCoroutine("PlayNextText", (Action)SetNotCallBack);
     }
@@ -203,7 +201,7 @@ public class TextEffect : MonoBehaviour
     /// </summary>
     public IEnumerator PlayNextText(Action cal = null)
     {
-        string tempStr = nexTextStr;
+        string tempStr = nextTextStr;
         string tempName = nextName;
         string tempFace = nextFace;
         int _nextCount = nextCount;
@@ -214,7 +212,7 @@ public class TextEffect : MonoBehaviour
         Debug.Log(11);
         editText.text = string.Empty;
 
-        name = tempName;
+        speakerName = tempName;
         textStr = tempStr;
         face = tempFace;
 

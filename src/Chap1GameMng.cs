@@ -158,7 +158,7 @@ public class Chap1GameMng : MonoBehaviour
             if (time >= 3)
             {
                 isClear = true;
-                Result.gameObject.SetActive(true);
+                Result.SetActive(true);
                 Result.transform.GetComponent<Image>().DOFade(1, 1.0f);
                 Result.transform.GetChild(0).GetComponent<Image>().DOFade(1, 1.0f);
                 Result.transform.GetChild(1).GetComponent<Image>().DOFade(1, 1.0f);

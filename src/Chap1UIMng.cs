@@ -60,11 +60,11 @@ public class Chap1UIMng : MonoBehaviour
     {
         if(isOn == false)
         {
-            mirrorMom.transform.DOMove(new Vector2(1215, 370), 1f);
+            mirrorMom.DOMove(new Vector2(1215, 370), 1f);
         }
         else if(isOn == true)
         {
-            mirrorMom.transform.DOMove(new Vector2(1215, -100), 1f);
+            mirrorMom.DOMove(new Vector2(1215, -100), 1f);
         }
 
         isOn = !isOn;

@@ -28,8 +28,4 @@ public class NextLine
 }
 public class NextLineCheck
 {
-
-    public NextLineCheck()
-    {
-    }
 }

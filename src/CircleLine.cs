@@ -4,28 +4,28 @@ public class CircleLine : MonoBehaviour
 {
 	private void Start()
 	{
-		this.myRb = base.GetComponent<Rigidbody2D>();
-		Vector2 velo = this.GetVelo(this.fireTrans.position, base.transform.position);
+		myRb = GetComponent<Rigidbody2D>();
+		Vector2 velo = GetVelo(fireTrans.position, transform.position);
 		// Velocity is not normalized, so speed scales with the distance to fireTrans; starting 4
 		// units away with moveSpeed 2 gives 24 units per second.
-		this.myRb.velocity = velo * this.moveSpeed * 3f;
-		this.line.SetPosition(0, base.transform.position);
+		myRb.velocity = velo * moveSpeed * 3f;
+		line.SetPosition(0, transform.position);
 	}
 
 	private void Update()
 	{
-		this.line.SetPosition(this.line.positionCount - 1, base.transform.position);
+		line.SetPosition(line.positionCount - 1, transform.position);
 	}
 
 	private void OnCollisionEnter2D(Collision2D coll)
 	{
 		if (coll.gameObject.CompareTag("mirror"))
 		{
-			this.line.SetPosition(this.line.positionCount - 1, base.transform.position);
+			line.SetPosition(line.positionCount - 1, transform.position);
 			// Fixes the bend at the contact point, then adds a new end vertex that Update keeps
 			// moving with the projectile.
-			this.line.positionCount++;
-			this.line.SetPosition(this.line.positionCount - 1, base.transform.position);
+			line.positionCount++;
+			line.SetPosition(line.positionCount - 1, transform.position);
 		}
 	}
 

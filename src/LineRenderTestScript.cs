@@ -51,8 +51,7 @@ public class LineRenderTestScript : MonoBehaviour
             // only the drag's height counts.
             if(lineRenderer.GetPosition(0).x - SecondPos.x > 0)
             {
-               Vector3 msg = new Vector3(lineRenderer.GetPosition(0).x,SecondPos.y,0); 
-               lineRenderer.SetPosition(1,msg);
+               lineRenderer.SetPosition(1,new Vector3(lineRenderer.GetPosition(0).x,SecondPos.y,0));
             }
             else
             {

@@ -56,22 +56,20 @@ public class Mirror : MonoBehaviour
 
     float GetAngle()
     {
-        Vector2 mousePositiron = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        float xMove = mousePositiron.x - myTrans.position.x; //  마우스 x - 거울 x
-        float yMove = mousePositiron.y - myTrans.position.y; //  마우스 y - 거울 y
-        float Angle = Mathf.Atan2(yMove, xMove) * Mathf.Rad2Deg; //  각도계산
-        return Angle;
+        Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        float xMove = mousePos.x - myTrans.position.x; //  마우스 x - 거울 x
+        float yMove = mousePos.y - myTrans.position.y; //  마우스 y - 거울 y
+        return Mathf.Atan2(yMove, xMove) * Mathf.Rad2Deg; //  각도계산
     }
 
     float GetRange()
     {
-        Vector2 mousePositiron = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        float xMove = mousePositiron.x - touchRange.transform.position.x; //  마우스 x - 거울 x
-        float yMove = mousePositiron.y - touchRange.transform.position.y; //  마우스 y - 거울 y
+        Vector2 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        float xMove = mousePos.x - touchRange.transform.position.x; //  마우스 x - 거울 x
+        float yMove = mousePos.y - touchRange.transform.position.y; //  마우스 y - 거울 y
         // This returns the squared distance with no square root, so any threshold it is compared
         // to must be squared too.
-        float Range = xMove * xMove + yMove * yMove; //  범위 계산
-        return Range;
+        return xMove * xMove + yMove * yMove; //  범위 계산
     }
 
     IEnumerator DragMouse()
@@ -107,15 +105,15 @@ public class Mirror : MonoBehaviour
             currectAngle = GetAngle();
             while (Input.GetMouseButton(0) && !Chap1GameMng.Instance.isClear) //  마우스 버튼이 안 눌렸을 때까지
             {
-                float Angle = GetAngle();
+                float angle = GetAngle();
                 if (!Chap1GameMng.Instance.isClear)
                 {
                     // Each frame adds the pointer's turn since the last one, the short way round,
                     // so crossing the ±180 line of Atan2 does not jump. For example, with
                     // scrollSpeed 2, moving the mouse 90 degrees around the mirror turns it 45
                     // degrees.
-                    currectZ += Mathf.DeltaAngle(currectAngle, Angle) / scrollSpeed; //  (직전 프레임의 Angle- 마우스 드래그 중일 때의 Angle) / 배율 = 회전값 //  - 하면 반대 방향
-                    currectAngle = Angle;
+                    currectZ += Mathf.DeltaAngle(currectAngle, angle) / scrollSpeed; //  (직전 프레임의 angle- 마우스 드래그 중일 때의 angle) / 배율 = 회전값 //  - 하면 반대 방향
+                    currectAngle = angle;
                     myTrans.eulerAngles = new Vector3(0, 0, currectZ);
                 }
                 yield return new WaitForEndOfFrame();

@@ -41,10 +41,10 @@ public class MirrorCtrl : MonoBehaviour
                 if (hit.transform.CompareTag("mirror"))
                 {
                     Debug.Log(11111);
-                    float distance = GetRange(hit.transform.position);
+                    float sqrDistance = GetRange(hit.transform.position);
                     // This is a squared distance, so 0.16 means within 0.4 world units of the
                     // object's position.
-                    if (distance <= 0.16f)
+                    if (sqrDistance <= 0.16f)
                     {
                         hit.transform.GetComponent<Mirror>().ExecuteDragMouse();
                     }
@@ -55,8 +55,8 @@ public class MirrorCtrl : MonoBehaviour
                 }
                 if (hit.transform.CompareTag("Start"))
                 {
-                    float distance = GetRange(hit.transform.position);
-                    if (distance <= 0.16f)
+                    float sqrDistance = GetRange(hit.transform.position);
+                    if (sqrDistance <= 0.16f)
                     {
                         Debug.Log(11);
                         hit.transform.GetComponent<StartCtrl>().ExecuteDragMouse();
@@ -91,12 +91,11 @@ public class MirrorCtrl : MonoBehaviour
         }
     }
 
-    float GetRange(Vector2 midVec2)
+    float GetRange(Vector2 center)
     {
-        Vector2 mousePositiron = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        float xMove = mousePositiron.x - midVec2.x; //  마우스 x - 거울 x
-        float yMove = mousePositiron.y - midVec2.y; //  마우스 y - 거울 y
-        float Range = xMove * xMove + yMove * yMove; //  범위 계산
-        return Range;
+        Vector2 mouseWorldPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        float xMove = mouseWorldPos.x - center.x; //  마우스 x - 거울 x
+        float yMove = mouseWorldPos.y - center.y; //  마우스 y - 거울 y
+        return xMove * xMove + yMove * yMove; //  범위 계산
     }
 }

@@ -31,13 +31,10 @@ public class RatateUI : MonoBehaviour,IDragHandler
 
     float GetAngle()
     {
-        Vector2 normVec2 = (Vector2)Input.mousePosition;
-        // The names are swapped, but Atan2(dx, dy) is still atan2 of the y offset over the x
-        // offset.
-        float dy = normVec2.x - transform.position.x;
-        float dx = normVec2.y - transform.position.y;
-        float result = Mathf.Atan2(dx, dy) * Mathf.Rad2Deg;
-        return result;
+        Vector2 mousePos = Input.mousePosition;
+        float dx = mousePos.x - transform.position.x;
+        float dy = mousePos.y - transform.position.y;
+        return Mathf.Atan2(dy, dx) * Mathf.Rad2Deg;
     }
 
     public void OnDrag(PointerEventData data)

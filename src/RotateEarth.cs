@@ -9,8 +9,8 @@ public class RotateEarth : MonoBehaviour
 
     Transform myTrans;
 
-    Vector2 position;
-    Vector2 com_position;
+    Vector2 lastPointerPos;
+    Vector2 pointerPos;
 
     Vector3 first_position;
     Quaternion first_rotation;
@@ -20,10 +20,10 @@ public class RotateEarth : MonoBehaviour
     {
         myTrans = GetComponent<Transform>();
 
-        position = com_position = Vector2.zero;
+        lastPointerPos = pointerPos = Vector2.zero;
 
-        first_position = myTrans.transform.position;
-        first_rotation = myTrans.transform.rotation;
+        first_position = myTrans.position;
+        first_rotation = myTrans.rotation;
     }
 
     void Update()
@@ -46,22 +46,22 @@ public class RotateEarth : MonoBehaviour
 
     private void Down()
     {
-        first_position = myTrans.transform.position;
-        first_rotation = myTrans.transform.rotation;
-        position = Input.mousePosition;
+        first_position = myTrans.position;
+        first_rotation = myTrans.rotation;
+        lastPointerPos = Input.mousePosition;
     }
 
     private void Moved(Vector2 touchPosition)
     {
-        com_position = touchPosition;
+        pointerPos = touchPosition;
 
         // Each pixel of drag gives 0.1 degree: a 50 pixel move left turns the globe 5 degrees
         // about world up.
-        myTrans.transform.RotateAround(transform.position, Vector3.up, (position.x - com_position.x) / 10);
-        myTrans.transform.RotateAround(transform.position, Vector3.left, (position.y - com_position.y) / 10);
+        myTrans.RotateAround(transform.position, Vector3.up, (lastPointerPos.x - pointerPos.x) / 10);
+        myTrans.RotateAround(transform.position, Vector3.left, (lastPointerPos.y - pointerPos.y) / 10);
         // Storing the current point makes each frame rotate by its own delta rather than the total
         // drag.
-        position = com_position;
+        lastPointerPos = pointerPos;
     }
 
     private void Up()

@@ -33,11 +33,11 @@ public class SettingMenu : MonoBehaviour
 	public List<AudioSource> EFXAudio;
 
 	/// <summary>
-	/// a is 1 for background music and 2 for effects. Any other value does nothing.
+	/// channel is 1 for background music and 2 for effects. Any other value does nothing.
 	/// </summary>
-	public void muteSound(int a)
+	public void muteSound(int channel)
 	{
-		switch(a)
+		switch(channel)
 		{
         case 1:
             foreach (AudioSource item in BGMAudio)
@@ -53,9 +53,9 @@ public class SettingMenu : MonoBehaviour
 	/// <summary>
 	/// Restores full volume 1, not the level last set with the volume setters.
 	/// </summary>
-	public void DONTmuteSound(int a)
+	public void DONTmuteSound(int channel)
 	{
-		switch(a)
+		switch(channel)
 		{
 		case 1:
             foreach(AudioSource item in BGMAudio)

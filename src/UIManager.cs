@@ -9,8 +9,8 @@ public class UIManager : MonoBehaviour
     /// <summary>
     /// Shows the passed value; the nCount field is left unchanged.
     /// </summary>
-    public void SetCountText(int nCount)
+    public void SetCountText(int count)
     {
-        CountText.text = nCount.ToString();
+        CountText.text = count.ToString();
     }
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 public class particleFollowerManager : MonoBehaviour
 {
     int ClickNum;
-    Transform ChangePos;
+    Transform follower;
 
     void Start()
     {
@@ -12,11 +12,11 @@ public class particleFollowerManager : MonoBehaviour
 
     /// <summary>
     /// Stores the follower that later calls to Test2 move; Test1 must run before Test2, or
-    /// ChangePos is null.
+    /// follower is null.
     /// </summary>
-    public void Test1(Transform pos)
+    public void Test1(Transform _follower)
     {
-        ChangePos = pos;
+        follower = _follower;
     }
 
     /// <summary>
@@ -26,17 +26,17 @@ public class particleFollowerManager : MonoBehaviour
     {
         if (hit.transform.GetComponent<DragAndDrop>() != null)
         {
-            hit.transform.GetComponent<DragAndDrop>().LinkOBJ = ChangePos.gameObject;
+            hit.transform.GetComponent<DragAndDrop>().LinkOBJ = follower.gameObject;
         }
-        if (hit.transform.position != ChangePos.transform.position)
+        if (hit.transform.position != follower.position)
         {
-            ChangePos.GetComponent<particleFollower>().GoPos = hit.transform.gameObject;
+            follower.GetComponent<particleFollower>().GoPos = hit.transform.gameObject;
         }
         else
         {
             // Tapping the tile the follower already sits on hides its first child instead of
             // moving it.
-            ChangePos.GetChild(0).gameObject.SetActive(false);
+            follower.GetChild(0).gameObject.SetActive(false);
         }
 
     }
@@ -44,19 +44,19 @@ public class particleFollowerManager : MonoBehaviour
     /// <summary>
     /// Same steps as the RaycastHit2D overload, for a caller that already has the object.
     /// </summary>
-    public void Test2(GameObject hit)
+    public void Test2(GameObject target)
     {
-        if (hit.transform.GetComponent<DragAndDrop>() != null)
+        if (target.transform.GetComponent<DragAndDrop>() != null)
         {
-            hit.transform.GetComponent<DragAndDrop>().LinkOBJ = ChangePos.gameObject;
+            target.transform.GetComponent<DragAndDrop>().LinkOBJ = follower.gameObject;
         }
-        if (hit.transform.position != ChangePos.transform.position)
+        if (target.transform.position != follower.position)
         {
-            ChangePos.GetComponent<particleFollower>().GoPos = hit.transform.gameObject;
+            follower.GetComponent<particleFollower>().GoPos = target;
         }
         else
         {
-            ChangePos.GetChild(0).gameObject.SetActive(false);
+            follower.GetChild(0).gameObject.SetActive(false);
         }
 
     }
